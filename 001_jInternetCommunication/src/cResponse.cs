@@ -1,0 +1,17 @@
+namespace jInternetCommunication
+{
+    public class cResponse
+    {
+        public int Status
+        {
+            get;
+            set;
+        }
+
+        public string Message
+        {
+            get;
+            set;
+        }
+    }
+}
