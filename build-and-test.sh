@@ -1,0 +1,8 @@
+#!/usr/bin/env bash
+# Builds every project of the solution and runs all tests under Mono, inside Xvfb for the forms.
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build sdms.slnx -nologo -v q
+export MONO_IOMAP=all temp="${TMPDIR:-/tmp}"
+runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow
