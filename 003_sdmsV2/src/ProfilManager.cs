@@ -219,7 +219,7 @@ namespace sdmsV2 {
             }
         }
         private void UpdateCompleted(object sender, FormClosedEventArgs e) {
-            smallDMSMain recentOpenedMainForm = new smallDMSMain();
+            frmMainWindow recentOpenedMainForm = new frmMainWindow();
             if (recentOpenedMainForm.StartUp()) {
                 recentOpenedMainForm.FormClosed += new FormClosedEventHandler(myMain_FormClosed);
                 this.Hide();
@@ -227,7 +227,7 @@ namespace sdmsV2 {
             }
         }
         private void myMain_FormClosed(object sender, FormClosedEventArgs e) {
-            smallDMSMain senderMain = (smallDMSMain)sender;
+            frmMainWindow senderMain = (frmMainWindow)sender;
             if (senderMain.showProfilManager) {
                 this.Show();
             } else {

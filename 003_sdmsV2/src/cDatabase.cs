@@ -14,7 +14,7 @@ namespace sdmsV2 {
         private string _dmsPath;
         private string _importPath;
         private bool _passwordEncryption = false;
-        private importAction _importAction;
+        private ImportProcess _importAction;
         private List<string> _fileTypeBlacklist;
         private string _fileTypeBlacklistString;
 
@@ -26,7 +26,7 @@ namespace sdmsV2 {
         public string Server { get => _server; set => _server = value; }
         public string DmsPath { get => _dmsPath; set => _dmsPath = value; }
         public string ImportPath { get => _importPath; set => _importPath = value; }
-        public importAction ImportAction { get => _importAction; set => _importAction = value; }
+        public ImportProcess ImportAction { get => _importAction; set => _importAction = value; }
         public List<string> FileTypeBlacklist { get => _fileTypeBlacklist; set => _fileTypeBlacklist = value; }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace sdmsV2 {
 
 
 
-        public cDatabase(string p_sName, string p_sServer, string p_sDatabase, string p_sUsername, string p_sPassword, string p_dmsPath, string p_importPath, importAction p_importAction, string p_blackList, bool p_passwordEcrypted) {
+        public cDatabase(string p_sName, string p_sServer, string p_sDatabase, string p_sUsername, string p_sPassword, string p_dmsPath, string p_importPath, ImportProcess p_importAction, string p_blackList, bool p_passwordEcrypted) {
             this.Name = p_sName;
             this.Server = p_sServer;
             this.Database = p_sDatabase;

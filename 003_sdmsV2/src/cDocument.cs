@@ -351,6 +351,7 @@ namespace sdmsV2
                     // This stores the relative form, without DMSPath, so the archive root can
                     // change without rewriting rows.
                     string filePath = FileDirectoryGet(false) + LittleHelper.FileNameGet(Ident, Title, FileExtension);
+                    _filePath = filePath;
 
                     cmd.CommandText = "UPDATE tblDocument SET path = @p_path WHERE ident=@p_ident";
                     cmd.Parameters.AddWithValue("@p_path", filePath);
@@ -404,8 +405,10 @@ namespace sdmsV2
 
                 SqlCeCommand cmd = new SqlCeCommand(@"UPDATE tblDocument SET addressIdent = @p_addressIdent, docTypeIdent = @p_docTypeIdent, title = @p_title, dateCreated = @p_dateCreated, invoiceAmount = @p_invoiceAmount, description = @p_description, path = @p_path, fileExtension = @p_fileExtension WHERE ident = @p_ident", conn);
                 // The path is rebuilt from the current address and title, so a changed sender or
-                // title gets the same relative path that SaveFileLocal moves the file to.
+                // title gets the same relative path that SaveFileLocal moves the file to; the
+                // object keeps it as its twin in CreateData does.
                 string filePath = FileDirectoryGet(false) + LittleHelper.FileNameGet(Ident, Title, FileExtension);
+                _filePath = filePath;
 
                 cmd.Parameters.AddWithValue("@p_addressIdent", AddressIdent);
                 cmd.Parameters.AddWithValue("@p_docTypeIdent", DocTypeIdent);
@@ -427,6 +430,7 @@ namespace sdmsV2
 
                 MySqlCommand cmd = new MySqlCommand(@"UPDATE tblDocument SET addressIdent = @p_addressIdent, docTypeIdent = @p_docTypeIdent, title = @p_title, dateCreated = @p_dateCreated, invoiceAmount = @p_invoiceAmount, description = @p_description, path = @p_path, fileExtension = @p_fileExtension WHERE ident = @p_ident", conn);
                 string filePath = FileDirectoryGet(false) + LittleHelper.FileNameGet(Ident, Title, FileExtension);
+                _filePath = filePath;
 
                 cmd.Parameters.AddWithValue("@p_addressIdent", AddressIdent);
                 cmd.Parameters.AddWithValue("@p_docTypeIdent", DocTypeIdent);
@@ -449,9 +453,9 @@ namespace sdmsV2
                 ImportProcess process = ImportProcess.Move;
                 // The last snapshot from UpdateProcess or AddressChangeCheck differs, so the file
                 // must move to its new folder or name rather than be copied. The snapshot is then
-                // reset. A document with no snapshot has address 0 and an empty title recorded, so
-                // it also takes this branch whenever its address or title is set.
-                if (_addressIdent != _oldAddressIdent || _oldTitle != Title)
+                // reset. A document with no snapshot (address 0 and an empty title recorded) is
+                // handled by the configured import action.
+                if ((_oldAddressIdent != 0 || !string.IsNullOrEmpty(_oldTitle)) && (_addressIdent != _oldAddressIdent || _oldTitle != Title))
                 {
                     process = ImportProcess.Move;
                     _oldAddressIdent = 0;

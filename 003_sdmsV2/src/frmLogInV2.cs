@@ -1,4 +1,3 @@
-using jInternetCommunication.DMSModel;
 using System;
 using System.Data.SqlServerCe;
 using System.Windows.Forms;
@@ -6,7 +5,6 @@ using System.Windows.Forms;
 namespace sdmsV2
 {
     using System.Threading.Tasks;
-    using Transitions;
 
     public partial class frmLogInV2 : MetroFramework.Forms.MetroForm
     {
@@ -76,7 +74,7 @@ namespace sdmsV2
 
                                 LittleHelper.LoadProfileOffline();
 
-                                smallDMSMain mainWindow = new smallDMSMain();
+                                frmMainWindow mainWindow = new frmMainWindow();
                                 mainWindow.FormClosed += new FormClosedEventHandler(mainWindow_FormClosed);
                                 this.Hide();
                                 mainWindow.Show();
@@ -212,7 +210,7 @@ namespace sdmsV2
                                             }
                                             else
                                             {
-                                                smallDMSMain mainWindow = new smallDMSMain();
+                                                frmMainWindow mainWindow = new frmMainWindow();
                                                 mainWindow.FormClosed += new FormClosedEventHandler(mainWindow_FormClosed);
                                                 this.Hide();
                                                 mainWindow.Show();
@@ -245,7 +243,7 @@ namespace sdmsV2
 
         void updateScreen_FormClosed(object sender, FormClosedEventArgs e)
         {
-            smallDMSMain mainWindow = new smallDMSMain();
+            frmMainWindow mainWindow = new frmMainWindow();
             mainWindow.FormClosed += new FormClosedEventHandler(mainWindow_FormClosed);
             this.Hide();
             mainWindow.Show();

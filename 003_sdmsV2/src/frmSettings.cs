@@ -97,9 +97,10 @@ namespace sdmsV2
 		}
 		private void frmSettings_Load(object sender, EventArgs e)
 		{
-			// The Load event fires after the constructor, so this index is set after InitSettings
-			// has run.
-			cmbImportAction.SelectedIndex = 0;
+			// The Load event fires after the constructor, so only a new profile starts with
+			// "Kopieren"; an edited one keeps the import action InitSettings has set.
+			if(CurrentSettings == null)
+				cmbImportAction.SelectedIndex = 0;
 			dfProfileName.Focus();
 			dfProfileName.Select();
 		}
@@ -145,7 +146,7 @@ namespace sdmsV2
 					if(i == 1)
 					{
 						// SERVER
-						using(MySqlConnection conn = new MySqlConnection(LittleHelper.ConnectionStringGet()))
+						using(MySqlConnection conn = new MySqlConnection(LittleHelper.ConnectionStringGet(CurrentSettings)))
 						{
 							conn.Open();
 							MySqlCommand command = new MySqlCommand();

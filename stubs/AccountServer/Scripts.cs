@@ -136,8 +136,8 @@ namespace AccountServer
                 "<cVersionCheck xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\">\n" +
                 "  <EditDate>2020-01-01T00:00:00</EditDate>\n" +
                 "  <Version>" + System.Security.SecurityElement.Escape(version) + "</Version>\n" +
-                "  <Description>smallDMS " + System.Security.SecurityElement.Escape(version) + "</Description>\n" +
-                "  <DownloadLink>http://www.dms-updates.example/smallDMS/download/</DownloadLink>\n" +
+                "  <Description>Version " + System.Security.SecurityElement.Escape(version) + "</Description>\n" +
+                "  <DownloadLink>http://www.dms-updates.example/download/</DownloadLink>\n" +
                 "</cVersionCheck>\n";
         }
 
