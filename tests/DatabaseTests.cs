@@ -129,7 +129,14 @@ namespace Tests
 
             Assert.True(DataProvider.RunUpdateScript("DELETE FROM tblDBVersion;INSERT INTO tblDBVersion ([Release]) VALUES ('2.0.0');".Replace("[Release]", Db.Profile.UseMySQL == 1 ? "`Release`" : "[Release]")));
             Assert.Equal(200, DataProvider.GetDBVersion());
-            Assert.True(new frmUpdateScreen().NeedUpdate());
+            frmUpdateScreen update = new frmUpdateScreen();
+            Assert.True(update.NeedUpdate());
+            bool closed = false;
+            update.FormClosed += (s, e) => closed = true;
+            update.Show();
+            update.StartUpdate();
+            Assert.True(Dialogs.WaitFor(() => closed));
+            Assert.Equal(210, DataProvider.GetDBVersion());
 
             LittleHelper.UserDataInit(new cUserSettingsData { DMSPath = Path.Combine(Db.Folder, "missing") + "\\", UseMySQL = Db.Profile.UseMySQL, Server = Db.Profile.Server,
                 Database = Db.Profile.Database + "_missing", Username = Db.Profile.Username, Password = Db.Profile.Password });
