@@ -3,7 +3,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build sdms.slnx -nologo -v q
-export MONO_IOMAP=all temp="${TMPDIR:-/tmp}"
+export MONO_IOMAP=all temp="${TMPDIR:-/tmp}" LANG=C.UTF-8
 # The tests keep the program's settings, profiles and logs in a folder of their own.
 home="$(mktemp -d)"
 trap 'rm -rf "$home"' EXIT

@@ -8,5 +8,5 @@ mono stubs/AccountServer/bin/Debug/net48/AccountServer.exe "${SDMS_ACCOUNT_DATA:
 server=$!
 trap 'kill $server' EXIT
 cd 003_sdmsV2/bin/Debug/net48
-export MONO_IOMAP=all temp="${TMPDIR:-/tmp}"
+export MONO_IOMAP=all temp="${TMPDIR:-/tmp}" LANG=C.UTF-8
 if [ -n "${DISPLAY:-}" ]; then mono sdmsV2.exe; else xvfb-run -a mono sdmsV2.exe; fi
