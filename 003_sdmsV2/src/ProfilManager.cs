@@ -85,6 +85,8 @@ namespace sdmsV2 {
                 System.Xml.XmlTextReader myXMLTextReader = new System.Xml.XmlTextReader("http://www.dms-updates.example/smallDMS/version.xml");
                 myXMLTextReader.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
                 cVersionCheck myVersionCheck = (cVersionCheck)myMainSerializer.Deserialize(myXMLTextReader);
+                // The reader holds the download's connection until it is closed.
+                myXMLTextReader.Close();
 
                 if (myVersionCheck != null) {
                     if (this.VersionUpdateExists(myVersionCheck.Version)) {
