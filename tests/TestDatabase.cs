@@ -99,11 +99,11 @@ namespace Tests
                     new MySqlCommand(string.Format("DROP DATABASE `{0}`", Profile.Database), connection).ExecuteNonQuery();
                 }
             }
-            Properties_Reset();
+            SettingsReset();
             Directory.Delete(Folder, true);
         }
 
-        private static void Properties_Reset()
+        private static void SettingsReset()
         {
             sdmsV2.Properties.Settings.Default.UseMySQL = 0;
             LittleHelper.CurrentProfile = null;

@@ -29,7 +29,15 @@ namespace sdmsV2
         {
             if (Properties.Settings.Default.UseMySQL == 1)
                 return ConnectionStringGet(CurrentProfile);
-            return string.Format("Data Source = {0}{1};", Properties.Settings.Default.DMSPath, LocalDatabaseFile);
+            return string.Format("Data Source = {0};", LocalDatabasePathGet());
+        }
+
+        /// <summary>
+        /// The local database file lies in the DMS path.
+        /// </summary>
+        private static string LocalDatabasePathGet()
+        {
+            return Properties.Settings.Default.DMSPath + LocalDatabaseFile;
         }
 
         /// <summary>
@@ -51,7 +59,7 @@ namespace sdmsV2
         {
             try
             {
-                if (!File.Exists(Properties.Settings.Default.DMSPath + LocalDatabaseFile))
+                if (!File.Exists(LocalDatabasePathGet()))
                 {
                     new SqlCeEngine(ConnectionStringGet()).CreateDatabase();
                     using (StreamReader sr = new StreamReader(typeof(LittleHelper).Assembly.GetManifestResourceStream("sdmsV2.dbScripte.default.SqlCe")))
