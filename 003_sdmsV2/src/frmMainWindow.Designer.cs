@@ -239,6 +239,7 @@ namespace sdmsV2
       this.pbNewDocument.TileImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
       this.pbNewDocument.UseSelectable = true;
       this.pbNewDocument.UseTileImage = true;
+      this.pbNewDocument.Click += new System.EventHandler(this.pbNewDocument_Click);
       // 
       // panelTmp
       // 

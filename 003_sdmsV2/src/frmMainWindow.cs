@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using MetroFramework;
 using MetroFramework.Forms;
@@ -37,6 +39,27 @@ namespace sdmsV2
       AddressList _ctrl = new AddressList();
       _ctrl.Dock = DockStyle.Fill;
       panelTmp.Controls.Add(_ctrl);
+    }
+
+    /// <summary>
+    /// Imports the files of the profile's import folder: DocumentProcess reads them, then each
+    /// document is archived with the profile's import action and the failed paths are named.
+    /// </summary>
+    private void pbNewDocument_Click(object sender, EventArgs e)
+    {
+      SearchOption option = LittleHelper.CurrentProfile.IncludeSubfolder == 1 ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly;
+      // GetFullPath gives the folder in the platform's own form, so the OCR's native library can
+      // open the listed files too.
+      string folder = Path.GetFullPath(LittleHelper.CurrentProfile.ImportPath);
+      DocumentProcess process = new DocumentProcess(Directory.GetFiles(folder, "*", option).ToList());
+      process.ShowDialog(this);
+
+      foreach (cDocument doc in process.Data)
+        doc.Save();
+
+      if (process.ErrorList.Count > 0)
+        MetroMessageBox.Show(this, "Folgende Dateien konnten nicht importiert werden:" + Environment.NewLine + String.Join(Environment.NewLine, process.ErrorList),
+          "Import", MessageBoxButtons.OK, MessageBoxIcon.Warning);
     }
   }
 }
