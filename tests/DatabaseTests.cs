@@ -165,6 +165,22 @@ namespace Tests
         }
 
         [Fact]
+        public void ReSavingAnImportedDocumentMovesTheArchivedFileAndKeepsTheCopiedOriginal()
+        {
+            int autohaus = DataProvider.AddressGet()[0].Ident;
+            cDocument document = NewDocument("Strom", DataProvider.AddressGet()[1].Ident, 1, new DateTime(2024, 1, 20), "x");
+            string archived = document.FilePath;
+
+            document.AddressChangeCheck(autohaus);
+            document.Title = "Reifen";
+            document.Save();
+
+            Assert.False(File.Exists(archived));
+            Assert.Equal("Strom", File.ReadAllText(Path.Combine(Db.Folder, "dms", "00000" + autohaus + "_Autohaus Berg", document.Ident + "_Reifen.txt")));
+            Assert.Equal("Strom", File.ReadAllText(Path.Combine(Db.Folder, "import", "Strom.txt")));
+        }
+
+        [Fact]
         public void SavingWithTheMoveActionMovesTheImportedFile()
         {
             sdmsV2.Properties.Settings.Default.ImportAction = (int)ImportProcess.Move;
@@ -223,6 +239,21 @@ namespace Tests
             stored.Delete();
             Assert.Empty(DataProvider.ContractGet());
             Assert.NotNull(DataProvider.ReminderObjectGet(stored.ReminderIdent));
+        }
+
+        [Fact]
+        public void ADocumentLoadsItsContractAndTheContractItsReminder()
+        {
+            cDocument document = NewDocument("Stromvertrag", DataProvider.AddressGet()[1].Ident, 2, new DateTime(2024, 1, 20), "x");
+            cContract contract = new cContract(-1, 0, 0, 0, document.Ident, "Strom", null, 12);
+            contract.SaveReminder(true, new DateTime(2024, 4, 1));
+            contract.Save();
+            DataProvider.ContractGet().Single().SaveReminder(false, new DateTime(2024, 5, 1));
+
+            cDocument stored = DataProvider.DocumentObjectGet(document.Ident);
+
+            Assert.Equal(new object[] { "Strom", "VERTRAG: Strom", (int)ReminderIsDone.Yes, "Stromvertrag", "Stromvertrag" },
+                new object[] { stored.Contract.Name, stored.Contract.Reminder.Title, stored.Contract.Reminder.IsDone, stored.Contract.Document.Title, stored.Contract.Reminder.Document.Title });
         }
 
         [Fact]

@@ -20,7 +20,8 @@ namespace sdmsV2
 
         /// <summary>
         /// Setting an ident above 0 immediately loads the linked object through DataProvider, so
-        /// every assignment costs a lookup.
+        /// every assignment costs a lookup. Only the document waits until Document is read: a
+        /// loaded document loads its contract, which would load the document again.
         /// </summary>
         public int ReminderIdent
         {
@@ -58,8 +59,7 @@ namespace sdmsV2
             set
             {
                 _documentIdent = value;
-                if (_documentIdent > 0)
-                    LoadDocument();
+                _document = null;
             }
         }
         public DateTime? SigningDate { get; set; }
@@ -67,12 +67,22 @@ namespace sdmsV2
 
         public cProject Project { get; set; }
         public cAddress Address { get; set; }
-        public cDocument Document { get; set; }
+        private cDocument _document;
+        public cDocument Document
+        {
+            get
+            {
+                if (_document == null && _documentIdent > 0)
+                    LoadDocument();
+                return _document;
+            }
+            set { _document = value; }
+        }
         public cReminder Reminder { get; set; }
 
         /// <summary>
         /// The ident setters already load the linked objects, so project, address and reminder are
-        /// each fetched twice here; the document is fetched only once, by its setter.
+        /// each fetched twice here; the document is fetched only when it is read.
         /// </summary>
         public cContract(int p_Ident, int p_ReminderIdent, int p_AddressIdent, int p_ProjectIdent, int p_DocumentIdent, 
             string p_Title, DateTime? p_SigningDate, int p_Duration)
@@ -104,7 +114,7 @@ namespace sdmsV2
         }
         private void LoadDocument()
         {
-            Document = DataProvider.DocumentObjectGet(_documentIdent);
+            _document = DataProvider.DocumentObjectGet(_documentIdent);
         }
         private void LoadReminder()
         {

@@ -194,13 +194,17 @@ namespace sdmsV2
         }
 
         /// <summary>
-        /// A pending import source in LocalPath wins. Otherwise the document's own resolved
-        /// FilePath is the source, so a re-save can move the file within the archive.
+        /// A pending import source in LocalPath wins; once saved, the file is in the archive and
+        /// nothing is pending any more. Otherwise the document's own resolved FilePath is the
+        /// source, so a re-save can move the file within the archive.
         /// </summary>
         public void Save()
         {
             if(!string.IsNullOrEmpty(LocalPath))
+            {
                 Save(LocalPath);
+                LocalPath = null;
+            }
             else
                 Save(FilePath);
         }

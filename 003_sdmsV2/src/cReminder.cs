@@ -20,10 +20,15 @@ namespace sdmsV2
         private int _projectIdent;
         public int ProjectIdent { get { return _projectIdent; } set { _projectIdent = value; if (_projectIdent > 0) LoadProject(); } }
         private int _documentIdent;
-        public int DocumentIdent { get { return _documentIdent; } set { _documentIdent = value; if (_documentIdent > 0) LoadDocument(); } }
+        public int DocumentIdent { get { return _documentIdent; } set { _documentIdent = value; _document = null; } }
         public cProject Project { get; set; }
         public cAddress Address { get; set; }
-        public cDocument Document { get; set; }
+        private cDocument _document;
+        /// <summary>
+        /// The document is loaded when it is read, not when its ident is set: a loaded document
+        /// loads its contract and that contract's reminder, which would load the document again.
+        /// </summary>
+        public cDocument Document { get { if (_document == null && _documentIdent > 0) LoadDocument(); return _document; } set { _document = value; } }
         public string Title { get; set; }
         public string Description { get; set; }
         public DateTime ReminderDate { get; set; }
@@ -42,7 +47,7 @@ namespace sdmsV2
         }
         private void LoadDocument()
         {
-            Document = DataProvider.DocumentObjectGet(_documentIdent);
+            _document = DataProvider.DocumentObjectGet(_documentIdent);
         }
         /// <summary>
         /// Pass 0 as p_Ident for a new reminder, so Save() inserts it.
@@ -50,8 +55,8 @@ namespace sdmsV2
         public cReminder(int p_Ident, int p_AddressIdent, int p_ProjectIdent, int p_DocumentIdent, string p_Title, string p_Description, int p_IsDone, DateTime p_ReminderDate)
         {
             Ident = p_Ident;
-            // The order of these assignments matters only for cost: each of the three link idents
-            // can trigger its own lookup, so building a reminder can make up to three extra reads.
+            // The order of these assignments matters only for cost: the address and project idents
+            // can each trigger their own lookup, so building a reminder can make up to two extra reads.
             AddressIdent = p_AddressIdent;
             ProjectIdent = p_ProjectIdent;
             DocumentIdent = p_DocumentIdent;
