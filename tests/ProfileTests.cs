@@ -245,26 +245,45 @@ namespace Tests
         public void SettingsRefuseMissingFoldersAndEmptyFields()
         {
             Login();
-            frmSettings form = new frmSettings();
-            form.Show();
 
-            Fill(form, "Lokal", 0);
-            Text(form, "dfDMSPath", Path.Combine(Folder, "fehlt"));
-            Click(form, "pbSave_Click");
-            Fill(form, "Lokal", 0);
-            Text(form, "dfImportPath", Path.Combine(Folder, "fehlt"));
-            Click(form, "pbSave_Click");
-            Fill(form, string.Empty, 0);
-            Click(form, "pbSave_Click");
-            Fill(form, "Server", 0, TestDatabase.MySqlServer);
-            Text(form, "dfPassword", string.Empty);
-            Click(form, "pbSave_Click");
+            Assert.False(RefusedSettingsDialog());
+            // The closed dialog and the message boxes it owned are not disposed; their finalizers
+            // must not end the program.
+            for (int i = 0; i < 5; i++)
+            {
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+            }
 
             Assert.Equal(Enumerable.Repeat("Unvollständige Eingabe", 4), dialogs.Messages.Select(m => m.Split(':')[0]));
-            Assert.False(form.Saved);
             Assert.Null(LittleHelper.CurrentProfile);
             Assert.Empty(WebCommunication.UserSettingsGet().UserSettingsData);
             Assert.Empty(Tables());
+        }
+
+        /// <summary>
+        /// frmSettings shown as a dialog, as frmLogInV2 shows it, refusing four incomplete inputs.
+        /// </summary>
+        private bool RefusedSettingsDialog()
+        {
+            frmSettings form = new frmSettings();
+            form.Load += (s, e) => form.BeginInvoke(new Action(() =>
+            {
+                Fill(form, "Lokal", 0);
+                Text(form, "dfDMSPath", Path.Combine(Folder, "fehlt"));
+                Click(form, "pbSave_Click");
+                Fill(form, "Lokal", 0);
+                Text(form, "dfImportPath", Path.Combine(Folder, "fehlt"));
+                Click(form, "pbSave_Click");
+                Fill(form, string.Empty, 0);
+                Click(form, "pbSave_Click");
+                Fill(form, "Server", 0, TestDatabase.MySqlServer);
+                Text(form, "dfPassword", string.Empty);
+                Click(form, "pbSave_Click");
+                form.Close();
+            }));
+            form.ShowDialog();
+            return form.Saved;
         }
 
         [Fact]

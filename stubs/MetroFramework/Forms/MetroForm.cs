@@ -20,6 +20,19 @@ namespace MetroFramework.Forms
             get { return new Padding(20, 60, 20, 20); }
         }
 
+        // Dialogs and Mono's message boxes are never disposed. Under Mono the finalizer of such a
+        // form sets its Owner to null, which lays out the owner on the finalizer thread; when a
+        // closed dialog and the message box it owned are collected together, that touches GDI
+        // objects already finalized and ends the program. So a closed form lets go of the forms
+        // it owns and of its own owner.
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            foreach (Form owned in OwnedForms)
+                owned.Owner = null;
+            Owner = null;
+        }
+
         public MetroThemeStyle Theme
         {
             get { return theme; }
