@@ -263,11 +263,11 @@ namespace AccountServer
 
         private JObject UserPasswordReset(JObject p_Request)
         {
+            // The same account and code checks as UserValidationCheck, with the same replies.
+            JObject check = UserValidationCheck(p_Request);
+            if ((int)check["Status"] != SUCCESS)
+                return check;
             User user = FindUser(Text(p_Request, "p_EmailAddress"));
-            if (user == null)
-                return Reply(ERROR_UNKNOWN_USER, "Zu dieser E-Mail-Adresse ist kein Account bekannt.");
-            if (string.IsNullOrEmpty(user.ValidationCode) || Text(p_Request, "p_ValidationCode") != user.ValidationCode)
-                return Reply(ERROR_CODE, "Der Validierungs-Code ist nicht korrekt.");
             string hash = Text(p_Request, "p_MysqlPassword");
             if (hash.Length == 0)
                 return Reply(ERROR_INPUT, "Bitte geben Sie ein Passwort an.");
