@@ -1,3 +1,5 @@
+using System;
+using System.Net;
 using jInternetCommunication;
 using sdmsV2;
 using Xunit;
@@ -23,6 +25,10 @@ namespace Tests
             Assert.False(string.IsNullOrEmpty(refused.Message));
             Assert.Contains("\"Status\":2912", reply);
             Assert.Contains(LittleHelper.GenerateMySQLHash("Geheim1"), reply);
+
+            // A script the server does not have, and a page that answers in plain text.
+            Assert.Throws<WebException>(() => WebCommunicator.DefaultWebRequest(AccountServerProcess.GeneralSetup_GetWebSource("fehlt.php"), "{}"));
+            Assert.Throws<FormatException>(() => WebCommunicator.SendPostWebRequest("http://www.dms-updates.example/smallDMS/index.php", "{}"));
         }
     }
 }

@@ -54,9 +54,10 @@ namespace jInternetCommunication
                 //Decrypt the response
                 return DecryptString(response);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return ex.Message;
+                // A failed request is no response: the caller gets the error itself.
+                throw;
             }
         }
 
@@ -114,14 +115,17 @@ namespace jInternetCommunication
                 // Decrypt the Text
                 MemoryStream msDecrypt = new MemoryStream(toDecryptByteArray);
                 CryptoStream csDecrypt = new CryptoStream(msDecrypt, cTransform, CryptoStreamMode.Read);
-                csDecrypt.Read(resultArray, 0, resultArray.Length);
+                int length = 0, read;
+                while ((read = csDecrypt.Read(resultArray, length, resultArray.Length - length)) > 0)
+                    length += read;
 
-                // Return the decrypted data as a string.
-                return System.Text.Encoding.Default.GetString(resultArray);
+                // Return the decrypted data as a string, without the zeros that pad its last block.
+                return System.Text.Encoding.Default.GetString(resultArray, 0, length).TrimEnd('\0');
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return ex.Message;
+                // Text that is no encrypted answer is no content: the caller gets the error itself.
+                throw;
             }
         }
 
