@@ -96,12 +96,18 @@ namespace Tests
         }
 
         [Fact]
-        public void EmptyOrMissingPathGivesTheGermanMessages()
+        public void EmptyOrMissingPathGivesTheGermanMessagesAndAFailedRecognitionThrows()
         {
             jOCR.Engine engine = new jOCR.Engine();
 
             Assert.Equal("Dateipfad darf nicht leer sein!", engine.GetTextByDocument(string.Empty));
             Assert.Equal("Die angegebene Datei existiert nicht!", engine.GetTextByDocument(Path.Combine(_folder, "none.pdf")));
+
+            // No tessdata folder beside the working directory.
+            string path = Path.Combine(_folder, "scan.png");
+            File.WriteAllBytes(path, TextImage("Rechnung"));
+            Directory.SetCurrentDirectory(_folder);
+            Assert.Throws<Tesseract.TesseractException>(() => engine.GetTextByDocument(path));
         }
     }
 }

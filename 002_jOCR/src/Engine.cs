@@ -16,7 +16,7 @@ using iTextSharp.text.pdf;
 namespace jOCR
 {
     /// <summary>
-    /// Returns recognized text, or a German message for invalid input.
+    /// Returns recognized text, or a German message for invalid input; a failed recognition throws.
     /// </summary>
     public class Engine
     {
@@ -62,29 +62,33 @@ namespace jOCR
                 // text, and both are sent to OCR.
                 if (string.IsNullOrEmpty(resultText))
                 {
-                    // The "deu" language data is loaded from a tessdata folder relative to the
-                    // working directory, and one engine is reused for all pages.
-                    using (TesseractEngine tesseractEngine = new TesseractEngine("./tessdata", "deu", EngineMode.Default))
+                    try
                     {
-
-                        foreach (string imageFile in imageList)
+                        // The "deu" language data is loaded from a tessdata folder relative to the
+                        // working directory, and one engine is reused for all pages.
+                        using (TesseractEngine tesseractEngine = new TesseractEngine("./tessdata", "deu", EngineMode.Default))
                         {
-                            using (Pix img = Pix.LoadFromFile(imageFile))
-                            {
-                                using (Page page = tesseractEngine.Process(img))
-                                    resultText += page.GetText();
-                            }
 
+                            foreach (string imageFile in imageList)
+                            {
+                                using (Pix img = Pix.LoadFromFile(imageFile))
+                                {
+                                    using (Page page = tesseractEngine.Process(img))
+                                        resultText += page.GetText();
+                                }
+
+                            }
                         }
                     }
-
-
-                    // Only images this method rendered from a PDF are deleted; a caller's own
-                    // image file is never removed.
-                    if (isPdf)
+                    finally
                     {
-                        foreach (var file in imageList)
-                            File.Delete(file);
+                        // Only images this method rendered from a PDF are deleted, also when the
+                        // recognition failed; a caller's own image file is never removed.
+                        if (isPdf)
+                        {
+                            foreach (var file in imageList)
+                                File.Delete(file);
+                        }
                     }
 
 
@@ -93,11 +97,10 @@ namespace jOCR
 
                 return resultText;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                // All failures come back as the exception text instead of an exception, so callers
-                // cannot tell an error from recognized text.
-                return ex.Message;
+                // A failed recognition is no text: the caller gets the error itself.
+                throw;
             }
 
 
@@ -162,6 +165,7 @@ namespace jOCR
                     ITextExtractionStrategy strategy = new LocationTextExtractionStrategy();
                     text += PdfTextExtractor.GetTextFromPage(reader, page, strategy);
                 }
+                reader.Close();
 
                 return text;
             }

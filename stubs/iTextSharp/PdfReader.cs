@@ -18,5 +18,13 @@ namespace iTextSharp.text.pdf
         {
             get { return Document.NumberOfPages; }
         }
+
+        /// <summary>
+        /// Lets go of the document that PdfPig holds.
+        /// </summary>
+        public void Close()
+        {
+            Document.Dispose();
+        }
     }
 }
