@@ -157,6 +157,24 @@ namespace Tests
             Assert.Equal(inactive, activationEmail);
             Assert.StartsWith("Account-Aktivierung ausstehend: ", Dialogs.Messages.Single());
             Assert.Null(MainWindow);
+
+            // The network goes away between the log-in's requests: the error is shown and the
+            // user can log in again.
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            System.Configuration.SettingsSavingEventHandler offline = (s, e) => WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
+            Settings.Default.SettingsSaving += offline;
+            try
+            {
+                LogIn(email, Password, login);
+            }
+            finally
+            {
+                Settings.Default.SettingsSaving -= offline;
+                WebRequest.DefaultWebProxy = proxy;
+            }
+            Assert.StartsWith("pbLogIn_Click: ", Dialogs.Messages.Last());
+            Assert.False(FormDriver.Field<Control>(login, "spinnerLoading").Visible);
+            Assert.Null(MainWindow);
         }
 
         [Fact]
@@ -194,14 +212,21 @@ namespace Tests
             {
                 LittleHelper.CurrentProfile = null;
                 LogIn(email, Password);
+                Assert.Equal(2, listed);
+                Assert.Null(LittleHelper.CurrentProfile);
+                Assert.Empty(Dialogs.Messages);
+                CloseForms();
+
+                // With no profile chosen and none kept from before, the log-in window comes back.
+                Settings.Default.DMSPath = string.Empty;
+                frmLogInV2 login = LogIn(email, Password);
+                Assert.True(login.Visible);
+                Assert.StartsWith("Unvollständige Einstellungen: ", Dialogs.Messages.Single());
             }
             finally
             {
                 Settings.Default.SettingsSaving -= licensed;
             }
-            Assert.Equal(2, listed);
-            Assert.Null(LittleHelper.CurrentProfile);
-            Assert.Empty(Dialogs.Messages);
         }
 
         [Fact]

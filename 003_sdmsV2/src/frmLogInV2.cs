@@ -180,6 +180,7 @@ namespace sdmsV2
                                                     frmProfileManagerV2 myProfileManager = new frmProfileManagerV2();
                                                     this.Hide();
                                                     myProfileManager.ShowDialog();
+                                                    this.Show();
                                                 }
                                             }
                                         }
@@ -238,6 +239,7 @@ namespace sdmsV2
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "pbLogIn_Click", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                LoginInProgress(false);
             }
         }
 
