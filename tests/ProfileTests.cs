@@ -183,6 +183,12 @@ namespace Tests
         /// </summary>
         private void AssistantFinish(ProfilAssistant p_Assistant, string p_Server)
         {
+            AssistantDatabase(p_Assistant, p_Server, TestDatabase.MySqlPassword);
+            Assert.True(p_Assistant.IsDisposed);
+        }
+
+        private database AssistantDatabase(ProfilAssistant p_Assistant, string p_Server, string p_Password)
+        {
             Click(p_Assistant, "pbNext_Click");
             database page = F<database>(p_Assistant, "databasePage");
             if (p_Server != null)
@@ -191,10 +197,10 @@ namespace Tests
                 Text(page, "dfMySqlServer", p_Server);
                 Text(page, "dfMySqlDatabase", Database);
                 Text(page, "dfMySqlUsername", TestDatabase.MySqlUser);
-                Text(page, "dfMySqlPassword", TestDatabase.MySqlPassword);
+                Text(page, "dfMySqlPassword", p_Password);
             }
             Click(p_Assistant, "pbNext_Click");
-            Assert.True(p_Assistant.IsDisposed);
+            return page;
         }
 
         private string[] Tables()
@@ -223,6 +229,8 @@ namespace Tests
             Assert.Equal(new object[] { Dms + "\\", 0, 1 }, new object[] { Settings.DMSPath, Settings.UseMySQL, Settings.ImportAction });
             Assert.True(DataProvider.CheckDBConnection());
 
+            // The database is new, so nothing asks whether to go on with an existing one.
+            dialogs.Answer = DialogResult.No;
             frmSettings mysql = SettingsSave("Server", 0, TestDatabase.MySqlServer);
             Assert.True(mysql.Saved);
             Assert.Same(mysql.CurrentSettings, LittleHelper.CurrentProfile);
@@ -424,6 +432,17 @@ namespace Tests
             Assert.Equal(new object[] { true, Database, TestDatabase.MySqlUser, TestDatabase.MySqlPassword },
                 new object[] { server.UseDatabase, server.MysqlDatabase, server.MysqlUsername, cCrypto.DecryptStringAES(server.MysqlPassword, Key) });
             Assert.Contains("tblDocument", Tables());
+
+            // A server that refuses the log-in keeps the page, and the check's status goes.
+            Click(manager, "lbNewProfile_Click");
+            ProfilAssistant refused = Application.OpenForms.OfType<ProfilAssistant>().Single();
+            Text(refused, "dfProfileName", "Falsch");
+            Text(refused, "dfDMSPath", Dms);
+            Text(refused, "dfImportPath", Import);
+            database page = AssistantDatabase(refused, TestDatabase.MySqlServer, "falsch");
+            Assert.False(refused.IsDisposed);
+            Assert.Equal(new[] { false, false }, new[] { F<Label>(page, "lbStatus").Visible, F<PictureBox>(page, "picLoading").Visible });
+            refused.Close();
         }
 
         [Fact]

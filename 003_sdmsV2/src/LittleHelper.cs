@@ -46,10 +46,11 @@ namespace sdmsV2
         public static string ConnectionStringGet(cUserSettingsData p_Profile)
         {
             string password = string.IsNullOrEmpty(p_Profile.Password) ? string.Empty : cCrypto.DecryptStringAES(p_Profile.Password, "ENCRYPTION_KEY_PLACEHOLDER");
-            string connectionString = string.Format("Server = {0}; Database = {1}; Uid = {2}; Pwd = {3};", p_Profile.Server, p_Profile.Database, p_Profile.Username, password);
+            // The builder quotes each value, so a ';' or '=' in a name or password stays part of it.
+            MySql.Data.MySqlClient.MySqlConnectionStringBuilder connectionString = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder { Server = p_Profile.Server, Database = p_Profile.Database, UserID = p_Profile.Username, Password = password };
             if (!string.IsNullOrEmpty(p_Profile.Port))
-                connectionString += string.Format("Port={0};", p_Profile.Port);
-            return connectionString;
+                connectionString["Port"] = p_Profile.Port;
+            return connectionString.ConnectionString;
         }
 
         /// <summary>

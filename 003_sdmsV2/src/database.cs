@@ -97,9 +97,10 @@ namespace sdmsV2
                             // existing database is never altered, even if it is empty.
                             if (createResult == 1)
                             {
-                                Stream dbScript = GetType().Assembly.GetManifestResourceStream("sdmsV2.dbScripte.default.MySql");
-                                StreamReader dbScriptReader = new StreamReader(dbScript);
-                                string sqlScript = dbScriptReader.ReadToEnd();
+                                string sqlScript;
+                                using (Stream dbScript = GetType().Assembly.GetManifestResourceStream("sdmsV2.dbScripte.default.MySql"))
+                                using (StreamReader dbScriptReader = new StreamReader(dbScript))
+                                    sqlScript = dbScriptReader.ReadToEnd();
                                 mySqlCommand.Parameters.Clear();
                                 mySqlCommand.CommandText = sqlScript;
                                 mySqlCommand.ExecuteNonQuery();
@@ -127,6 +128,9 @@ namespace sdmsV2
             }
             catch (Exception e)
             {
+                // e.g. the server cannot be reached at all: the check is over, so its status goes.
+                lbStatus.Visible = false;
+                picLoading.Visible = false;
                 Log.Error(this, "Database.Next", e);
                 return false;
             }
@@ -135,9 +139,9 @@ namespace sdmsV2
         }
 
         /// <summary>
-        /// Returns 0 when the database already exists, 1 when it has just been created, and -1 when
-        /// creation failed and the user has already been shown the error. Next runs the schema
-        /// script only on 1.
+        /// Returns 0 when the database already exists or is not to be created, 1 when it has just
+        /// been created, and -1 when creation failed and the user has already been shown the error.
+        /// Next runs the schema script only on 1.
         /// </summary>
         private int CreateDatabase()
         {
@@ -166,7 +170,9 @@ namespace sdmsV2
                             doesExists = true;
                     }
 
-                    if (doesExists)
+                    // Without the create option a missing database is left for the connection test
+                    // to report.
+                    if (doesExists || !cbCreateDatabase.Checked)
                         return 0;
 
                     try

@@ -129,8 +129,10 @@ namespace sdmsV2
 						return;
 					}
 
+					// Only a database that was already there needs the question; a new one gets its
+					// structure below.
 					string message = "Die von Ihnen eingetragene Datenbank existiert bereits. Damit smallDMS fehlerfrei funktionieren kann, muss das Programm selbständig die Datenbank und die entsprechende Struktur erstellen. Sollten Sie die Datenbank per Hand angelegt haben, so löschen Sie diese wieder/wählen einen ungenutzten Datenbanknamen. Handelt es sich bei dieser Einrichtung nicht um die smallDMS-Ersteinrichtung, so können Sie diese Meldung ignorieren.\nMöchten Sie mit der existierenden Datenbank fortfahren?";
-					if(MessageBox.Show(message, "Datenbank bereits vorhanden", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+					if(i == 0 && MessageBox.Show(message, "Datenbank bereits vorhanden", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 						return;
 
 					CurrentSettings.Server = dfIpAddress.Text;
@@ -154,9 +156,10 @@ namespace sdmsV2
 
 							// The script is read from an embedded resource, so its logical name
 							// must match the resource path in the assembly.
-							Stream stream = GetType().Assembly.GetManifestResourceStream("sdmsV2.dbScripte.default.MySql");
-							StreamReader sr = new StreamReader(stream);
-							string script = sr.ReadToEnd();
+							string script;
+							using(Stream stream = GetType().Assembly.GetManifestResourceStream("sdmsV2.dbScripte.default.MySql"))
+							using(StreamReader sr = new StreamReader(stream))
+								script = sr.ReadToEnd();
 
 							command.Parameters.Clear();
 							command.CommandText = script;
@@ -250,9 +253,11 @@ namespace sdmsV2
 			{
 				// First try connects straight to the named database. If that succeeds, it exists
 				// and is reachable, so 0 is returned.
-				sConnectionString = string.Format("Server = {0}; Database = {1}; Uid = {2}; Pwd = {3};", dfIpAddress.Text, dfDbName.Text, dfUsername.Text, dfPassword.Text);
+				// The builder quotes each value, so a ';' or '=' in a name or password stays part of it.
+				MySqlConnectionStringBuilder builder = new MySqlConnectionStringBuilder { Server = dfIpAddress.Text, Database = dfDbName.Text, UserID = dfUsername.Text, Password = dfPassword.Text };
 				if(!string.IsNullOrEmpty(dfPort.Text))
-					sConnectionString += string.Format("Port={0};", dfPort.Text);
+					builder["Port"] = dfPort.Text;
+				sConnectionString = builder.ConnectionString;
 
 				using(MySqlConnection conn = new MySqlConnection(sConnectionString))
 				{
@@ -266,9 +271,10 @@ namespace sdmsV2
 				{
 					// The fallback connects without a database, so the server can be asked about
 					// the name and create it.
-					sConnectionString = string.Format("Server = {0}; Uid = {1}; Pwd = {2};", dfIpAddress.Text, dfUsername.Text, dfPassword.Text);
+					MySqlConnectionStringBuilder builder = new MySqlConnectionStringBuilder { Server = dfIpAddress.Text, UserID = dfUsername.Text, Password = dfPassword.Text };
 					if(!string.IsNullOrEmpty(dfPort.Text))
-						sConnectionString += string.Format("Port={0};", dfPort.Text);
+						builder["Port"] = dfPort.Text;
+					sConnectionString = builder.ConnectionString;
 
 					using(MySqlConnection conn = new MySqlConnection(sConnectionString))
 					{
