@@ -162,6 +162,12 @@ namespace Tests
             Assert.False(File.Exists(archived));
             Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(archived), document.Ident + "_Strom Februar.txt")));
             Assert.Equal(stored.FilePath, DataProvider.DocumentObjectGet(document.Ident).FilePath);
+
+            // A file of the new document's name already in the archive stays, and the save says so.
+            string earlier = Path.Combine(Path.GetDirectoryName(archived), (document.Ident + 1) + "_Gas.txt");
+            File.WriteAllText(earlier, "alt");
+            Assert.Throws<IOException>(() => NewDocument("Gas", address, 1, new DateTime(2024, 1, 21), "x"));
+            Assert.Equal("alt", File.ReadAllText(earlier));
         }
 
         [Fact]
@@ -222,9 +228,11 @@ namespace Tests
         [Fact]
         public void ContractsAreInsertedUpdatedRemindedAndDeleted()
         {
+            // Idents go on beyond the range of a short.
+            Db.Execute("INSERT INTO tblContract (Ident, Title) VALUES (40000, 'Alt');DELETE FROM tblContract");
             cContract contract = new cContract(-1, 0, DataProvider.AddressGet()[1].Ident, 0, 0, "Strom", new DateTime(2023, 5, 1), 12);
             contract.Save();
-            Assert.True(contract.Ident > 0);
+            Assert.Equal(40001, contract.Ident);
 
             contract.Name = "Strom neu";
             contract.Duration = 24;

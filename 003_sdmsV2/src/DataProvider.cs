@@ -1254,13 +1254,13 @@ namespace sdmsV2
                 SqlCeCommand sqlCommand = new SqlCeCommand();
                 sqlCommand.Connection = connection;
                 // SQL Server Compact runs one statement per command, so the script is split on ';'
-                // and each piece is executed in turn on the same command. Empty pieces, such as
-                // the one after a trailing semicolon, are skipped. The first statement that fails
+                // and each piece is executed in turn on the same command. Blank pieces, such as
+                // the line break after a trailing semicolon, are skipped. The first statement that fails
                 // throws out of this method. Statements that ran before it stay applied, because
                 // no transaction is used.
                 foreach(string scriptLine in p_Script.Split(';'))
                 {
-                    if(!string.IsNullOrEmpty(scriptLine))
+                    if(!string.IsNullOrWhiteSpace(scriptLine))
                     {
                         sqlCommand.CommandText = scriptLine;
                         sqlCommand.ExecuteNonQuery();

@@ -88,12 +88,11 @@ namespace sdmsV2
                 Doc.DateCreated = new FileInfo(p_DocPath).LastWriteTime;
 
                 Doc.FileExtension = LittleHelper.FileExtensionGet(p_DocPath);
-                // Takes the text after the last directory separator and removes ".ext", e.g.
-                // "C:\a\Bill.pdf" with extension "pdf" gives "Bill".
-                Doc.Title =
+                // Takes the text after the last directory separator and removes the trailing ".ext",
+                // e.g. "C:\a\Bill.pdf" with extension "pdf" gives "Bill".
+                Doc.Title = Path.ChangeExtension(
                     p_DocPath.Substring(p_DocPath.LastIndexOf(Path.DirectorySeparatorChar) + 1,
-                    p_DocPath.Length - (p_DocPath.LastIndexOf(Path.DirectorySeparatorChar) + 1)).Replace("."
-                    + Doc.FileExtension, String.Empty);
+                    p_DocPath.Length - (p_DocPath.LastIndexOf(Path.DirectorySeparatorChar) + 1)), null);
                 #endregion
 
                 return Doc;

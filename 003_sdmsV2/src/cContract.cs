@@ -160,8 +160,8 @@ namespace sdmsV2
                 cmd.Parameters.AddWithValue("@p_ProjectIdent", ProjectIdent);
                 cmd.Parameters.AddWithValue("@p_DocumentIdent", DocumentIdent);
                 cmd.Parameters.AddWithValue("@p_Title", Name);
-                // A null SigningDate is passed straight to AddWithValue.
-                cmd.Parameters.AddWithValue("@p_SigningDate", SigningDate);
+                // A contract without a signing date stores NULL.
+                cmd.Parameters.AddWithValue("@p_SigningDate", (object)SigningDate ?? DBNull.Value);
                 cmd.Parameters.AddWithValue("@p_Duration", Duration);
                 cmd.ExecuteNonQuery();
 
@@ -230,7 +230,7 @@ namespace sdmsV2
                 cmd.Parameters.AddWithValue("@p_ProjectIdent", ProjectIdent);
                 cmd.Parameters.AddWithValue("@p_DocumentIdent", DocumentIdent);
                 cmd.Parameters.AddWithValue("@p_Title", Name);
-                cmd.Parameters.AddWithValue("@p_SigningDate", SigningDate);
+                cmd.Parameters.AddWithValue("@p_SigningDate", (object)SigningDate ?? DBNull.Value);
                 cmd.Parameters.AddWithValue("@p_Duration", Duration);
                 cmd.Parameters.AddWithValue("@p_Ident", Ident);
                 cmd.ExecuteNonQuery();

@@ -419,7 +419,7 @@ namespace sdmsV2
                 cmd.Parameters.AddWithValue("@p_title", Title);
                 cmd.Parameters.AddWithValue("@p_dateCreated", DateCreated);
                 cmd.Parameters.AddWithValue("@p_invoiceAmount", InvoiceAmount);
-                cmd.Parameters.AddWithValue("@p_description", Description);
+                cmd.Parameters.AddWithValue("@p_description", Description == null ? string.Empty : Description);
                 cmd.Parameters.AddWithValue("@p_path", filePath);
                 cmd.Parameters.AddWithValue("@p_fileExtension", FileExtension);
                 cmd.Parameters.AddWithValue("@p_ident", Ident);
@@ -486,6 +486,9 @@ namespace sdmsV2
             }
             catch (Exception)
             {
+                // The row already names the archived file, so a file that could not be placed
+                // there must not pass unnoticed.
+                throw;
             }
         }
 

@@ -55,7 +55,16 @@ namespace sdmsV2
       process.ShowDialog(this);
 
       foreach (cDocument doc in process.Data)
-        doc.Save();
+      {
+        try
+        {
+          doc.Save();
+        }
+        catch (Exception)
+        {
+          process.ErrorList.Add(doc.LocalPath);
+        }
+      }
 
       if (process.ErrorList.Count > 0)
         MetroMessageBox.Show(this, "Folgende Dateien konnten nicht importiert werden:" + Environment.NewLine + String.Join(Environment.NewLine, process.ErrorList),
