@@ -82,11 +82,12 @@ namespace sdmsV2 {
                     } catch { }
                 }
                 System.Xml.Serialization.XmlSerializer myMainSerializer = new System.Xml.Serialization.XmlSerializer(typeof(cVersionCheck));
-                System.Xml.XmlTextReader myXMLTextReader = new System.Xml.XmlTextReader("http://www.dms-updates.example/smallDMS/version.xml");
-                myXMLTextReader.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
-                cVersionCheck myVersionCheck = (cVersionCheck)myMainSerializer.Deserialize(myXMLTextReader);
-                // The reader holds the download's connection until it is closed.
-                myXMLTextReader.Close();
+                cVersionCheck myVersionCheck;
+                // The reader holds the download's connection until it is closed, also when the file cannot be read.
+                using (System.Xml.XmlTextReader myXMLTextReader = new System.Xml.XmlTextReader("http://www.dms-updates.example/smallDMS/version.xml")) {
+                    myXMLTextReader.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
+                    myVersionCheck = (cVersionCheck)myMainSerializer.Deserialize(myXMLTextReader);
+                }
 
                 if (myVersionCheck != null) {
                     if (this.VersionUpdateExists(myVersionCheck.Version)) {

@@ -37,10 +37,10 @@ namespace sdmsV2
             if (!string.IsNullOrEmpty(p_EmailAddress))
             {
                 dfEmailAddress.Text = p_EmailAddress;
-                pbRequestCode.Focus();
+                this.ActiveControl = pbRequestCode;
             }
             else
-                dfEmailAddress.Focus();
+                this.ActiveControl = dfEmailAddress;
 
 
         }

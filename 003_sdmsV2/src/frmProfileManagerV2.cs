@@ -308,8 +308,8 @@ namespace sdmsV2
                 return;
             }
 
-            frmSettings frmSettings = new frmSettings();
-            frmSettings.ShowDialog();
+            using (frmSettings frmSettings = new frmSettings())
+                frmSettings.ShowDialog();
             // Reloads whether or not the dialog saved anything.
             this.InitUserSettings();
         }
@@ -346,8 +346,8 @@ namespace sdmsV2
                 {
                     cUserSettingsData toEdit = (cUserSettingsData)this.gridData.SelectedRows[0].Tag;
 
-                    frmSettings frmSettings = new frmSettings(toEdit);
-                    frmSettings.ShowDialog();
+                    using (frmSettings frmSettings = new frmSettings(toEdit))
+                        frmSettings.ShowDialog();
                     this.InitUserSettings();
                 }
             }
