@@ -1255,8 +1255,8 @@ namespace sdmsV2
                 sqlCommand.Connection = connection;
                 // SQL Server Compact runs one statement per command, so the script is split on ';'
                 // and each piece is executed in turn on the same command. Blank pieces, such as
-                // the line break after a trailing semicolon, are skipped. The first statement that fails
-                // throws out of this method. Statements that ran before it stay applied, because
+                // the line break after a trailing semicolon, are skipped. The first statement that
+                // fails throws out of this method. Statements that ran before it stay applied, because
                 // no transaction is used.
                 foreach(string scriptLine in p_Script.Split(';'))
                 {

@@ -83,7 +83,8 @@ namespace sdmsV2 {
                 }
                 System.Xml.Serialization.XmlSerializer myMainSerializer = new System.Xml.Serialization.XmlSerializer(typeof(cVersionCheck));
                 cVersionCheck myVersionCheck;
-                // The reader holds the download's connection until it is closed, also when the file cannot be read.
+                // The reader holds the download's connection until it is closed, also when the file
+                // cannot be read.
                 using (System.Xml.XmlTextReader myXMLTextReader = new System.Xml.XmlTextReader("http://www.dms-updates.example/smallDMS/version.xml")) {
                     myXMLTextReader.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
                     myVersionCheck = (cVersionCheck)myMainSerializer.Deserialize(myXMLTextReader);
