@@ -7,6 +7,6 @@ dotnet build sdms.slnx -nologo -v q
 mono stubs/AccountServer/bin/Debug/net48/AccountServer.exe "${SDMS_ACCOUNT_DATA:-$HOME/.sdms-account-server}" &
 server=$!
 trap 'kill $server' EXIT
-cd 003_sdmsV2/bin/Debug/net48
+cd sdmsV2/bin/Debug/net48
 export MONO_IOMAP=all temp="${TMPDIR:-/tmp}" LANG=C.UTF-8
 if [ -n "${DISPLAY:-}" ]; then mono sdmsV2.exe; else xvfb-run -a mono sdmsV2.exe; fi

@@ -1,4 +1,4 @@
-// Stand-in for the account (sign-in) server and the update server of the program (003_sdmsV2).
+// Stand-in for the account (sign-in) server and the update server of the program (sdmsV2).
 // It listens on 127.0.0.1 only and is reached by the program as an HTTP proxy, so every request
 // arrives with an absolute URI and is dispatched on the script name (the last path segment).
 // Usage: mono AccountServer.exe <dataFolder> [port]   (default port 48912)
