@@ -34,7 +34,7 @@ namespace Tests
             Settings.Default.UserGroupIdent = 0;
             Settings.Default.Save();
             GeneralSetup.UserVersion = smallDMSVersion.Community;
-            GeneralSetup.HasLicense = GeneralSetup.OfflieMode = false;
+            GeneralSetup.HasLicense = GeneralSetup.OfflineMode = false;
             GeneralSetup.RemainingDays = 0;
             cUserData.Ident = 0;
             cUserData.Token = null;
@@ -106,7 +106,7 @@ namespace Tests
             Assert.Equal(1, FormDriver.Field<TabControl>(register, "tabRegister").SelectedIndex);
             Assert.Equal(email, FormDriver.Field<Control>(register, "dfActivationEmail").Text);
             Set(register, "dfActivationKey", AccountServerProcess.MailedCode(email, "activation"));
-            FormDriver.Invoke(register, "pbSubmitActiviation_Click", null, EventArgs.Empty);
+            FormDriver.Invoke(register, "pbSubmitActivation_Click", null, EventArgs.Empty);
 
             Assert.True(register.IsDisposed);
             Assert.StartsWith("Registrierung abgeschlossen: ", Dialogs.Messages.Last());
@@ -248,11 +248,11 @@ namespace Tests
                 LogIn("offline@test.example", "Falsch", login);
                 Assert.Equal("Benutzername/Password sind nicht korrekt (Offline-Mode)", FormDriver.Field<Control>(login, "lbLoginError").Text);
                 Assert.Null(MainWindow);
-                Assert.False(GeneralSetup.OfflieMode);
+                Assert.False(GeneralSetup.OfflineMode);
 
                 LogIn("offline@test.example", Password, login);
                 Assert.NotNull(MainWindow);
-                Assert.True(GeneralSetup.OfflieMode);
+                Assert.True(GeneralSetup.OfflineMode);
                 Assert.Equal(smallDMSVersion.Professional, GeneralSetup.UserVersion);
                 Assert.Equal(Db.DmsPath, LittleHelper.CurrentProfile.DMSPath);
                 Assert.Equal(Db.DmsPath, Settings.Default.DMSPath);

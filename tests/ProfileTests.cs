@@ -391,7 +391,7 @@ namespace Tests
             foreach (string autoLogin in new[] { "Ja", "Nein" })
             {
                 Select(grid, 0);
-                Click(manager, "pbDefaulProfile_Click");
+                Click(manager, "pbDefaultProfile_Click");
                 Assert.True(Dialogs.WaitFor(() => grid.Rows.Count == 1 && (string)grid.Rows[0].Cells["colAutoLogin"].Value == autoLogin));
             }
         }

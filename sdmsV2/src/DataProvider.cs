@@ -1536,20 +1536,20 @@ namespace sdmsV2
         }
 
         /// <summary>
-        /// The value passed in is used as a document ident by both implementations. Values of 0 or
-        /// less return null without querying the database.
+        /// The reminder of a document. Values of 0 or less return null without querying the
+        /// database.
         /// </summary>
-        internal static cReminder ReminderGetByDocument(int p_ReminderIdent)
+        internal static cReminder ReminderGetByDocument(int p_DocumentIdent)
         {
-            if(p_ReminderIdent <= 0)
+            if(p_DocumentIdent <= 0)
                 return null;
             if(Properties.Settings.Default.UseMySQL == 1)
             {
-                return ReminderGetByDocumentMySQL(p_ReminderIdent);
+                return ReminderGetByDocumentMySQL(p_DocumentIdent);
             }
             else
             {
-                return ReminderGetByDocumentLocal(p_ReminderIdent);
+                return ReminderGetByDocumentLocal(p_DocumentIdent);
             }
         }
 

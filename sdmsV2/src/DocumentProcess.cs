@@ -49,10 +49,10 @@ namespace sdmsV2
                 lbCount.Text = string.Format("{0}/{1}", DocCount, DocumentList.Count);
                 lbFileName.Text = currentDocPath;
                 //DocumentLoad
-                cDocument TempDoc = await Task.Run(() => { return ProcessDocument(currentDocPath); });
+                cDocument document = await Task.Run(() => { return ProcessDocument(currentDocPath); });
                 // A null result means the file was missing or processing threw; its path goes to
                 // ErrorList instead.
-                if (TempDoc != null) Data.Add(TempDoc);
+                if (document != null) Data.Add(document);
                 else ErrorList.Add(currentDocPath);
             }
 

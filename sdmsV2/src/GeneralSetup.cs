@@ -31,7 +31,7 @@ namespace sdmsV2
             else
                 return string.Format("http://www.solnora.example/smallDMSV2/{0}", p_RequestedPage);
         }
-        public static bool OfflieMode = false;
+        public static bool OfflineMode = false;
         public static string UpdateLink = string.Empty;
         /// <summary>
         /// All three paths resolve in the current user's roaming application data, so each Windows
@@ -50,7 +50,7 @@ namespace sdmsV2
         /// <summary>
         /// Shown as a yes/no question; callers presumably open ShowGoProPage on yes.
         /// </summary>
-        public static string CommnunityMessage = "Diese Funktion ist erst ab der smallDMS Professional-Version verfügbar. Haben Sie bereits Ihren Testzeitraum aufgebraucht und möchten diese Funktion weiter nutzen, so sollten Sie auf die smallDMS Professional Version wechseln. Wollen Sie die \"Go Pro\"-Webseite für weitere Informationen aufrufen ?";
+        public static string CommunityMessage = "Diese Funktion ist erst ab der smallDMS Professional-Version verfügbar. Haben Sie bereits Ihren Testzeitraum aufgebraucht und möchten diese Funktion weiter nutzen, so sollten Sie auf die smallDMS Professional Version wechseln. Wollen Sie die \"Go Pro\"-Webseite für weitere Informationen aufrufen ?";
         #endregion
 
         #region License Information

@@ -133,24 +133,24 @@ namespace sdmsV2 {
 
                 if (!Directory.Exists(GeneralSetup.LocalPath)) { Directory.CreateDirectory(GeneralSetup.LocalPath); }
                 foreach (string myUserProfileFile in Directory.GetFiles(GeneralSetup.LocalPath, "*.sdmsProf")) {
-                    UserProfileSerializer loadUserProfile = LittleHelper.LoadProfile(myUserProfileFile);
-                    if (loadUserProfile != null) {
+                    UserProfileSerializer userProfile = LittleHelper.LoadProfile(myUserProfileFile);
+                    if (userProfile != null) {
                         UserProfileListViewItem newListItem = new UserProfileListViewItem();
-                        newListItem.myUserProfile = loadUserProfile;
+                        newListItem.myUserProfile = userProfile;
                         newListItem.filePath = myUserProfileFile;
 
-                        newListItem.Text = loadUserProfile.Name;
-                        if (!loadUserProfile.UseDatabase) {
+                        newListItem.Text = userProfile.Name;
+                        if (!userProfile.UseDatabase) {
                             newListItem.SubItems.Add("Nein");
                         } else {
-                            if (String.IsNullOrEmpty(loadUserProfile.MysqlServer)) {
+                            if (String.IsNullOrEmpty(userProfile.MysqlServer)) {
                                 newListItem.SubItems.Add("Host nicht eingetragen");
                             } else {
-                                newListItem.SubItems.Add(loadUserProfile.MysqlServer);
+                                newListItem.SubItems.Add(userProfile.MysqlServer);
                             }
                         }
-                        newListItem.SubItems.Add(loadUserProfile.LocalDMSPath);
-                        newListItem.SubItems.Add(loadUserProfile.ImportDirectory);
+                        newListItem.SubItems.Add(userProfile.LocalDMSPath);
+                        newListItem.SubItems.Add(userProfile.ImportDirectory);
 
                         listUserProfile.Items.Add(newListItem);
                     }

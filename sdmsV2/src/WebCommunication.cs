@@ -31,10 +31,10 @@ namespace sdmsV2
         /// Logging in sends the plain address, password and product version. The reply is expected
         /// to carry whatever later calls read from cUserData.
         /// </summary>
-        public static cLogInResponse UserLogin(string p_EmailAddress, string p_Password, string ProductVersion )
+        public static cLogInResponse UserLogin(string p_EmailAddress, string p_Password, string p_ProductVersion )
         {
             //Create a temporary object containg the needed information
-            var myObject = new { p_EmailAddress = p_EmailAddress, p_Password = p_Password, p_ProductVersion = ProductVersion };
+            var myObject = new { p_EmailAddress = p_EmailAddress, p_Password = p_Password, p_ProductVersion = p_ProductVersion };
             // create JSON from object
             string jsonObject = new JavaScriptSerializer().Serialize(myObject);
 

@@ -70,7 +70,7 @@ namespace sdmsV2
                             {
                                 GeneralSetup.UserVersion = (smallDMSVersion)Properties.Settings.Default.UserGroupIdent;
                                 GeneralSetup.HasLicense = Properties.Settings.Default.HasLicense;
-                                GeneralSetup.OfflieMode = true;
+                                GeneralSetup.OfflineMode = true;
 
                                 LittleHelper.LoadProfileOffline();
 

@@ -44,7 +44,7 @@ namespace sdmsV2
       this.pbProject = new MetroFramework.Controls.MetroTile();
       this.pbAddress = new MetroFramework.Controls.MetroTile();
       this.pbNewDocument = new MetroFramework.Controls.MetroTile();
-      this.panelTmp = new MetroFramework.Controls.MetroPanel();
+      this.panelContent = new MetroFramework.Controls.MetroPanel();
       this.metroPanel1.SuspendLayout();
       this.panelQuickSearch.SuspendLayout();
       this.panelVersion.SuspendLayout();
@@ -241,26 +241,26 @@ namespace sdmsV2
       this.pbNewDocument.UseTileImage = true;
       this.pbNewDocument.Click += new System.EventHandler(this.pbNewDocument_Click);
       // 
-      // panelTmp
+      // panelContent
       // 
-      this.panelTmp.Dock = System.Windows.Forms.DockStyle.Fill;
-      this.panelTmp.HorizontalScrollbarBarColor = true;
-      this.panelTmp.HorizontalScrollbarHighlightOnWheel = false;
-      this.panelTmp.HorizontalScrollbarSize = 10;
-      this.panelTmp.Location = new System.Drawing.Point(228, 60);
-      this.panelTmp.Name = "panelTmp";
-      this.panelTmp.Size = new System.Drawing.Size(961, 554);
-      this.panelTmp.TabIndex = 2;
-      this.panelTmp.VerticalScrollbarBarColor = true;
-      this.panelTmp.VerticalScrollbarHighlightOnWheel = false;
-      this.panelTmp.VerticalScrollbarSize = 10;
+      this.panelContent.Dock = System.Windows.Forms.DockStyle.Fill;
+      this.panelContent.HorizontalScrollbarBarColor = true;
+      this.panelContent.HorizontalScrollbarHighlightOnWheel = false;
+      this.panelContent.HorizontalScrollbarSize = 10;
+      this.panelContent.Location = new System.Drawing.Point(228, 60);
+      this.panelContent.Name = "panelContent";
+      this.panelContent.Size = new System.Drawing.Size(961, 554);
+      this.panelContent.TabIndex = 2;
+      this.panelContent.VerticalScrollbarBarColor = true;
+      this.panelContent.VerticalScrollbarHighlightOnWheel = false;
+      this.panelContent.VerticalScrollbarSize = 10;
       // 
       // frmMainWindow
       // 
       this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.ClientSize = new System.Drawing.Size(1209, 634);
-      this.Controls.Add(this.panelTmp);
+      this.Controls.Add(this.panelContent);
       this.Controls.Add(this.metroPanel1);
       this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
       this.Name = "frmMainWindow";
@@ -290,6 +290,6 @@ namespace sdmsV2
     private MetroTextBox metroTextBox1;
     private MetroPanel panelVersion;
     private MetroLabel lbVersion;
-    private MetroPanel panelTmp;
+    private MetroPanel panelContent;
   }
 }

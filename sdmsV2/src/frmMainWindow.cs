@@ -36,9 +36,9 @@ namespace sdmsV2
     {
       // Only the address list is loaded at startup, filling the content panel beside the
       // navigation tiles.
-      AddressList _ctrl = new AddressList();
-      _ctrl.Dock = DockStyle.Fill;
-      panelTmp.Controls.Add(_ctrl);
+      AddressList addressList = new AddressList();
+      addressList.Dock = DockStyle.Fill;
+      panelContent.Controls.Add(addressList);
     }
 
     /// <summary>

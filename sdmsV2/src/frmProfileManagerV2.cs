@@ -30,7 +30,7 @@ namespace sdmsV2
         private DataGridViewTextBoxColumn colImport;
         private DataGridViewTextBoxColumn colAutoLogin;
         private MetroButton pbSelectProfile;
-        private MetroButton pbDefaulProfile;
+        private MetroButton pbDefaultProfile;
 
         private IContainer components = null;
 
@@ -59,7 +59,7 @@ namespace sdmsV2
             this.colImport = new DataGridViewTextBoxColumn();
             this.colAutoLogin = new DataGridViewTextBoxColumn();
             this.pbSelectProfile = new MetroButton();
-            this.pbDefaulProfile = new MetroButton();
+            this.pbDefaultProfile = new MetroButton();
             ((ISupportInitialize)(this.gridData)).BeginInit();
             this.SuspendLayout();
             // 
@@ -197,16 +197,16 @@ namespace sdmsV2
             this.pbSelectProfile.UseSelectable = true;
             this.pbSelectProfile.Click += new EventHandler(this.pbSelectProfile_Click);
             // 
-            // pbDefaulProfile
+            // pbDefaultProfile
             // 
-            this.pbDefaulProfile.Location = new Point(294, 243);
-            this.pbDefaulProfile.Name = "pbDefaulProfile";
-            this.pbDefaulProfile.Size = new Size(142, 25);
-            this.pbDefaulProfile.TabIndex = 6;
-            this.pbDefaulProfile.Text = "Standardprofil";
-            this.pbDefaulProfile.Theme = MetroThemeStyle.Dark;
-            this.pbDefaulProfile.UseSelectable = true;
-            this.pbDefaulProfile.Click += new EventHandler(this.pbDefaulProfile_Click);
+            this.pbDefaultProfile.Location = new Point(294, 243);
+            this.pbDefaultProfile.Name = "pbDefaultProfile";
+            this.pbDefaultProfile.Size = new Size(142, 25);
+            this.pbDefaultProfile.TabIndex = 6;
+            this.pbDefaultProfile.Text = "Standardprofil";
+            this.pbDefaultProfile.Theme = MetroThemeStyle.Dark;
+            this.pbDefaultProfile.UseSelectable = true;
+            this.pbDefaultProfile.Click += new EventHandler(this.pbDefaultProfile_Click);
             // 
             // frmProfileManagerV2
             // 
@@ -215,7 +215,7 @@ namespace sdmsV2
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(598, 290);
             this.ControlBox = false;
-            this.Controls.Add(this.pbDefaulProfile);
+            this.Controls.Add(this.pbDefaultProfile);
             this.Controls.Add(this.pbSelectProfile);
             this.Controls.Add(this.pbNewProfile);
             this.Controls.Add(this.lbDelete);
@@ -262,27 +262,27 @@ namespace sdmsV2
                 // empty.
                 CurrentUserSettings = userSettings.UserSettingsData;
 
-                foreach (cUserSettingsData tmp in CurrentUserSettings)
+                foreach (cUserSettingsData profile in CurrentUserSettings)
                 {
                     int index = gridData.Rows.Add();
 
                     // Cells are addressed by column Name, so renaming a column breaks this lookup.
-                    gridData.Rows[index].Cells["colName"].Value = tmp.ToString();
-                    gridData.Rows[index].Cells["colMySqlServer"].Value = tmp.UseMySQL.ToString();
-                    gridData.Rows[index].Cells["colDMS"].Value = tmp.DMSPath;
-                    gridData.Rows[index].Cells["colImport"].Value = tmp.ImportPath;
+                    gridData.Rows[index].Cells["colName"].Value = profile.ToString();
+                    gridData.Rows[index].Cells["colMySqlServer"].Value = profile.UseMySQL.ToString();
+                    gridData.Rows[index].Cells["colDMS"].Value = profile.DMSPath;
+                    gridData.Rows[index].Cells["colImport"].Value = profile.ImportPath;
 
                     // A null AutoLogin shows as "Nein"; only the value 1 shows "Ja".
                     string defaultLogin = "Nein";
-                    if (tmp.AutoLogin != null)
+                    if (profile.AutoLogin != null)
                     {
-                        defaultLogin = (tmp.AutoLogin == 1) ? "Ja" : "Nein";
+                        defaultLogin = (profile.AutoLogin == 1) ? "Ja" : "Nein";
                     }
 
                     gridData.Rows[index].Cells["colAutoLogin"].Value = defaultLogin;
                     // The row keeps its settings object; edit, delete, default and select all read
                     // it back from Tag.
-                    gridData.Rows[index].Tag = tmp;
+                    gridData.Rows[index].Tag = profile;
                 }
 
                 gridData.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
@@ -353,7 +353,7 @@ namespace sdmsV2
             }
         }
 
-        private async void pbDefaulProfile_Click(object sender, EventArgs e)
+        private async void pbDefaultProfile_Click(object sender, EventArgs e)
         {
             if (this.gridData.SelectedRows.Count > 0)
             {

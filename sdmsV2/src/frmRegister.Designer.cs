@@ -58,7 +58,7 @@ namespace sdmsV2
             this.metroLabel2 = new MetroFramework.Controls.MetroLabel();
             this.metroTabPage2 = new MetroFramework.Controls.MetroTabPage();
             this.metroLabel9 = new MetroFramework.Controls.MetroLabel();
-            this.pbSubmitActiviation = new MetroFramework.Controls.MetroButton();
+            this.pbSubmitActivation = new MetroFramework.Controls.MetroButton();
             this.metroLabel7 = new MetroFramework.Controls.MetroLabel();
             this.dfActivationKey = new MetroFramework.Controls.MetroTextBox();
             this.dfActivationEmail = new MetroFramework.Controls.MetroTextBox();
@@ -286,7 +286,7 @@ namespace sdmsV2
             this.metroTabPage2.Controls.Add(this.metroLabel10);
             this.metroTabPage2.Controls.Add(this.dfActivationEmail);
             this.metroTabPage2.Controls.Add(this.metroLabel9);
-            this.metroTabPage2.Controls.Add(this.pbSubmitActiviation);
+            this.metroTabPage2.Controls.Add(this.pbSubmitActivation);
             this.metroTabPage2.Controls.Add(this.metroLabel7);
             this.metroTabPage2.Controls.Add(this.dfActivationKey);
             this.metroTabPage2.HorizontalScrollbarBarColor = true;
@@ -313,15 +313,15 @@ namespace sdmsV2
     " das entsprechende Feld ein.\r\n\r\n";
             this.metroLabel9.WrapToLine = true;
             // 
-            // pbSubmitActiviation
+            // pbSubmitActivation
             // 
-            this.pbSubmitActiviation.Location = new System.Drawing.Point(330, 236);
-            this.pbSubmitActiviation.Name = "pbSubmitActiviation";
-            this.pbSubmitActiviation.Size = new System.Drawing.Size(110, 23);
-            this.pbSubmitActiviation.TabIndex = 3;
-            this.pbSubmitActiviation.Text = "Weiter";
-            this.pbSubmitActiviation.UseSelectable = true;
-            this.pbSubmitActiviation.Click += new System.EventHandler(this.pbSubmitActiviation_Click);
+            this.pbSubmitActivation.Location = new System.Drawing.Point(330, 236);
+            this.pbSubmitActivation.Name = "pbSubmitActivation";
+            this.pbSubmitActivation.Size = new System.Drawing.Size(110, 23);
+            this.pbSubmitActivation.TabIndex = 3;
+            this.pbSubmitActivation.Text = "Weiter";
+            this.pbSubmitActivation.UseSelectable = true;
+            this.pbSubmitActivation.Click += new System.EventHandler(this.pbSubmitActivation_Click);
             // 
             // metroLabel7
             // 
@@ -415,7 +415,7 @@ namespace sdmsV2
         private MetroTextBox dfPasswordRepeat;
         private MetroLabel metroLabel6;
         private MetroButton pbAccountSubmit;
-        private MetroButton pbSubmitActiviation;
+        private MetroButton pbSubmitActivation;
         private MetroLabel metroLabel7;
         private MetroTextBox dfActivationKey;
         private MetroLabel metroLabel9;

@@ -151,7 +151,7 @@ namespace sdmsV2
         /// <summary>
         /// Prüft den angegebenen Aktivierungs-Code am Webserver.
         /// </summary>
-        private void pbSubmitActiviation_Click(object sender, EventArgs e)
+        private void pbSubmitActivation_Click(object sender, EventArgs e)
         {
             try
             {
@@ -188,7 +188,6 @@ namespace sdmsV2
             }
             catch(Exception ex)
             {
-                // The caption spelling differs from the method name; it is only display text.
                 MetroMessageBox.Show(this, ex.Message, "pbSubmitActivation_Click",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

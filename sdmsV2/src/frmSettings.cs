@@ -119,11 +119,11 @@ namespace sdmsV2
 					// CreateDatabase returns 0 when the database can be reached or already exists,
 					// 1 when it was just created, and -1 after an error it has already shown to
 					// the user.
-					int i = CreateDatabase();
-					if(i == -1)
+					int createResult = CreateDatabase();
+					if(createResult == -1)
 						return;
 
-					if(i == 99)
+					if(createResult == 99)
 					{
 						MessageBox.Show("Die ausgewählte Datenbank existiert bereits, so dass smallDMS keine Grundeinrichtung auf dieser Datenbank vornimmt. Ist diese Einrichtung von einer vorherhigen Installation von smallDMS, so können Sie diese Meldung ignorieren. Sollte es sich um die Ersteinrichtung handeln, so wählen Sie bitte einen Datenbank-Namenzu dem es noch keine Datenbank gibt. smallDMS legt sowohl die Datenbank als auch die notwendige Struktur selbständig an.", "Datenbank bereits vorhanden", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 						return;
@@ -132,7 +132,7 @@ namespace sdmsV2
 					// Only a database that was already there needs the question; a new one gets its
 					// structure below.
 					string message = "Die von Ihnen eingetragene Datenbank existiert bereits. Damit smallDMS fehlerfrei funktionieren kann, muss das Programm selbständig die Datenbank und die entsprechende Struktur erstellen. Sollten Sie die Datenbank per Hand angelegt haben, so löschen Sie diese wieder/wählen einen ungenutzten Datenbanknamen. Handelt es sich bei dieser Einrichtung nicht um die smallDMS-Ersteinrichtung, so können Sie diese Meldung ignorieren.\nMöchten Sie mit der existierenden Datenbank fortfahren?";
-					if(i == 0 && MessageBox.Show(message, "Datenbank bereits vorhanden", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+					if(createResult == 0 && MessageBox.Show(message, "Datenbank bereits vorhanden", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 						return;
 
 					CurrentSettings.Server = dfIpAddress.Text;
@@ -145,7 +145,7 @@ namespace sdmsV2
 					
 					// The default structure script runs only for a database created in this same
 					// save. An existing database is left untouched.
-					if(i == 1)
+					if(createResult == 1)
 					{
 						// SERVER
 						using(MySqlConnection conn = new MySqlConnection(LittleHelper.ConnectionStringGet(CurrentSettings)))
@@ -179,7 +179,7 @@ namespace sdmsV2
 				CurrentSettings.IncludeSubfolder = toggleSubFolder.Checked ? 1 : 0;
 				// Online, the settings go to the account web service. Offline, they stay in the
 				// local object and the user is only warned.
-				if(!GeneralSetup.OfflieMode)
+				if(!GeneralSetup.OfflineMode)
 				{
 					JavaScriptSerializer jsonSerializer = new JavaScriptSerializer();
 					string json = jsonSerializer.Serialize(new { p_Ident = CurrentSettings.Ident, p_UserIdent = cUserData.Ident, p_Token = cUserData.Token, p_ProfileName = CurrentSettings.ProfileName, p_DMSPath = CurrentSettings.DMSPath, p_ImportPath = CurrentSettings.ImportPath, p_ImportAction = CurrentSettings.ImportAction, p_UseMySQL = CurrentSettings.UseMySQL, p_Server = CurrentSettings.Server, p_Port = CurrentSettings.Port, p_Database = CurrentSettings.Database, p_Username = CurrentSettings.Username, p_Password = CurrentSettings.Password, p_IncludeSubfolder = CurrentSettings.IncludeSubfolder });
