@@ -96,7 +96,6 @@ namespace jInternetCommunication
         {
             try
             {
-                string toDecrypt = p_toDecrypt;
                 RijndaelManaged rDel = new RijndaelManaged();
                 rDel.Padding = PaddingMode.Zeros;
                 rDel.Mode = CipherMode.CBC;
@@ -136,7 +135,6 @@ namespace jInternetCommunication
         /// <returns>The "encrypted" string as a base 64 string</returns>
         private static string EncryptString(string p_toEncrypt)
         {
-            string toEncrypt = p_toEncrypt;
             RijndaelManaged rDel = new RijndaelManaged();
             rDel.Padding = PaddingMode.Zeros;
             rDel.Mode = CipherMode.CBC;
@@ -152,7 +150,7 @@ namespace jInternetCommunication
             MemoryStream msEncrypt = new MemoryStream();
             CryptoStream csEncrypt = new CryptoStream(msEncrypt, cTransform, CryptoStreamMode.Write);
             // Encode the string into a byte array
-            byte[] toEncryptArray = UTF8Encoding.UTF8.GetBytes(toEncrypt);
+            byte[] toEncryptArray = UTF8Encoding.UTF8.GetBytes(p_toEncrypt);
             // Write encrypted bytes to the memory stream
             csEncrypt.Write(toEncryptArray, 0, toEncryptArray.Length);
             csEncrypt.FlushFinalBlock();

@@ -141,7 +141,7 @@ namespace jOCR
                 string[] fileNames = Directory.GetFiles(Environment.GetEnvironmentVariable("temp"), guid + "*.*");
 
 
-                return fileNames.OfType<string>().ToList();
+                return fileNames.ToList();
             }
             catch
             {

@@ -78,7 +78,7 @@ namespace sdmsV2 {
 
                         System.Collections.Specialized.NameValueCollection reqparm = new System.Collections.Specialized.NameValueCollection();
                         reqparm.Add("programVersion", System.Windows.Forms.Application.ProductVersion);
-                        byte[] responsebytes = webClient.UploadValues("http://www.dms-updates.example/smallDMS/index.php", "POST", reqparm);
+                        webClient.UploadValues("http://www.dms-updates.example/smallDMS/index.php", "POST", reqparm);
                     } catch { }
                 }
                 System.Xml.Serialization.XmlSerializer myMainSerializer = new System.Xml.Serialization.XmlSerializer(typeof(cVersionCheck));

@@ -41,9 +41,7 @@ namespace sdmsV2
             //Send the data and receive the response
             string txt = WebCommunicator.SendPostWebRequest(GeneralSetup.GetWebSource("auth.php"), jsonObject);
 
-            cLogInResponse Response = JsonConvert.DeserializeObject<cLogInResponse>(txt);
-
-            return Response;
+            return JsonConvert.DeserializeObject<cLogInResponse>(txt);
         }
 
         public static cUserResponse UserDataGet( string p_ProductVersion )
@@ -57,9 +55,7 @@ namespace sdmsV2
             //Send the data and receive the response
             string txt = WebCommunicator.SendPostWebRequest(GeneralSetup.GetWebSource("userDetails.php"), jsonObject);
 
-            cUserResponse Response = JsonConvert.DeserializeObject<cUserResponse>(txt);
-
-            return Response;
+            return JsonConvert.DeserializeObject<cUserResponse>(txt);
         }
 
         public static cResponse UserSettingsDelete( long p_UserSettingsIdent )
@@ -75,9 +71,7 @@ namespace sdmsV2
 
             // The declared return type is cResponse, but the body is parsed as cUserResponse, so
             // callers that need the extra user fields have to cast the result.
-            cUserResponse Response = JsonConvert.DeserializeObject<cUserResponse>(txt);
-
-            return Response;
+            return JsonConvert.DeserializeObject<cUserResponse>(txt);
         }
 
         /// <summary>
@@ -97,9 +91,7 @@ namespace sdmsV2
 
             // The body is parsed as cUserResponse even though the method returns cResponse; the
             // toggle endpoint's reply is read with the same shape as the user details reply.
-            cUserResponse Response = JsonConvert.DeserializeObject<cUserResponse>(txt);
-
-            return Response;
+            return JsonConvert.DeserializeObject<cUserResponse>(txt);
         }
 
         /// <summary>
@@ -118,9 +110,7 @@ namespace sdmsV2
             //Perform the web operation
             string txt = WebCommunicator.SendPostWebRequest(GeneralSetup.GetWebSource("userValidation.php"), jsonObject);
 
-            cResponse Response = JsonConvert.DeserializeObject<cResponse>(txt);
-
-            return Response;
+            return JsonConvert.DeserializeObject<cResponse>(txt);
         }
 
         internal static cResponse ValidationCodeCheck( string p_EmailAddress, string p_ValidationCode )
@@ -134,9 +124,7 @@ namespace sdmsV2
             //Perform the web operation
             string txt = WebCommunicator.SendPostWebRequest(GeneralSetup.GetWebSource("userValidationCheck.php"), jsonObject);
 
-            cResponse Response = JsonConvert.DeserializeObject<cResponse>(txt);
-
-            return Response;
+            return JsonConvert.DeserializeObject<cResponse>(txt);
         }
 
         /// <summary>
@@ -154,9 +142,7 @@ namespace sdmsV2
             //Perform the web operation
             string txt = WebCommunicator.SendPostWebRequest(GeneralSetup.GetWebSource("userPasswordReset.php"), jsonObject);
 
-            cResponse Response = JsonConvert.DeserializeObject<cResponse>(txt);
-
-            return Response;
+            return JsonConvert.DeserializeObject<cResponse>(txt);
         }
     }
 

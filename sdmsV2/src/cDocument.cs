@@ -347,8 +347,7 @@ namespace sdmsV2
                 // This must run on the same open connection, directly after the INSERT, so that it
                 // returns the ident of the row just written.
                 cmd.CommandText = "SELECT @@IDENTITY";
-                object scopeidentity = cmd.ExecuteScalar();
-                Ident = System.Convert.ToInt32(scopeidentity.ToString());
+                Ident = Convert.ToInt32(cmd.ExecuteScalar().ToString());
 
                 if (Ident > 0)
                 {
@@ -384,8 +383,7 @@ namespace sdmsV2
 
                 cmd.Parameters.Clear();
                 cmd.CommandText = "SELECT last_insert_id();";
-                object scopeidentity = cmd.ExecuteScalar();
-                Ident = System.Convert.ToInt32(scopeidentity.ToString());
+                Ident = Convert.ToInt32(cmd.ExecuteScalar().ToString());
 
                 if (Ident > 0)
                 {

@@ -112,10 +112,9 @@ namespace sdmsV2
                 // The identity query must run on the same open connection as the INSERT, since
                 // @@IDENTITY is per connection; a new connection would not see this row's value.
                 myCommand.CommandText = "SELECT @@IDENTITY";
-                object result = myCommand.ExecuteScalar();
                 // Ident becomes positive here, so a later Save() on this object runs Update
                 // instead of inserting a second row.
-                Ident = Convert.ToInt32(result.ToString());
+                Ident = Convert.ToInt32(myCommand.ExecuteScalar().ToString());
             }
         }
         private void InsertMySQL()
@@ -145,8 +144,7 @@ namespace sdmsV2
                 // last_insert_id() is tracked per connection, so this must reuse the connection
                 // that ran the INSERT; the parameters were cleared because this query takes none.
                 myCommand.CommandText = "SELECT last_insert_id();";
-                object result = myCommand.ExecuteScalar();
-                Ident = Convert.ToInt32(result.ToString());
+                Ident = Convert.ToInt32(myCommand.ExecuteScalar().ToString());
             }
         }
         private void Update()

@@ -11,7 +11,7 @@ namespace sdmsV2
         public frmLogInV2()
         {
             InitializeComponent();
-            this.lbVersion.Text = ProductVersion.ToString();
+            this.lbVersion.Text = ProductVersion;
         }
 
         private void frmLogInV2_Load(object sender, EventArgs e)
@@ -93,7 +93,7 @@ namespace sdmsV2
                         return;
                     }
 
-                    cLogInResponse loginResult = await Task.Run(() => { return WebCommunication.UserLogin(this.dfEmail.Text, dfPassword.Text, ProductVersion.ToString()); });
+                    cLogInResponse loginResult = await Task.Run(() => { return WebCommunication.UserLogin(this.dfEmail.Text, dfPassword.Text, ProductVersion); });
 
                     if (loginResult.Status == 2912 && loginResult.UserIdent > 0)
                     {
@@ -103,7 +103,7 @@ namespace sdmsV2
                         cUserData.Ident = loginResult.UserIdent;
                         cUserData.Token = loginResult.Token;
 
-                        cUserResponse userData = await Task.Run(() => { return WebCommunication.UserDataGet(ProductVersion.ToString()); });
+                        cUserResponse userData = await Task.Run(() => { return WebCommunication.UserDataGet(ProductVersion); });
 
                         if (userData.Status == 2912)
                         {

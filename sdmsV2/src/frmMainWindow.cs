@@ -21,7 +21,7 @@ namespace sdmsV2
 
       // Overwrites the designer's fixed version text so the label always shows the running
       // assembly's product version.
-      lbVersion.Text = String.Format("V.{0}", System.Windows.Forms.Application.ProductVersion.ToString());
+      lbVersion.Text = String.Format("V.{0}", System.Windows.Forms.Application.ProductVersion);
     }
 
     /// <summary>

@@ -331,7 +331,7 @@ namespace sdmsV2
                     {
                         // The response is not checked; the list is reloaded either way so the grid
                         // shows the server state.
-                        jInternetCommunication.cResponse loginResult = await Task.Run(() => { return WebCommunication.UserSettingsDelete(toDelete.Ident); });
+                        await Task.Run(() => { return WebCommunication.UserSettingsDelete(toDelete.Ident); });
                         this.InitUserSettings();
                     }
                 }
@@ -362,7 +362,7 @@ namespace sdmsV2
                     cUserSettingsData toDefault = (cUserSettingsData)this.gridData.SelectedRows[0].Tag;
 
                     // Sends the current AutoLogin, with null sent as 0, so the server can flip it.
-                    jInternetCommunication.cResponse reqResult = await Task.Run(() => { return WebCommunication.UserSettingsDefaultToggle(toDefault.Ident, (toDefault.AutoLogin == null) ? 0 : toDefault.AutoLogin.Value); });
+                    await Task.Run(() => { return WebCommunication.UserSettingsDefaultToggle(toDefault.Ident, (toDefault.AutoLogin == null) ? 0 : toDefault.AutoLogin.Value); });
                     this.InitUserSettings();
                 }
             }

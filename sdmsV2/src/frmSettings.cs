@@ -405,8 +405,7 @@ namespace sdmsV2
 				// there is only one profile
 				if(profilList.Count == 1)
 				{
-					UserProfileSerializer tempUser = profilList[0];
-					LoadOldProfile(tempUser);
+					LoadOldProfile(profilList[0]);
 				}
 				else
 				{
@@ -447,7 +446,7 @@ namespace sdmsV2
 			dfDMSPath.Text = currentUser.LocalDMSPath;
 			dfImportPath.Text = currentUser.ImportDirectory;
 			// Any nonzero import action in an old profile maps to index 1.
-			cmbImportAction.SelectedIndex = (int)currentUser.ImportAction == 0 ? 0 : 1;
+			cmbImportAction.SelectedIndex = currentUser.ImportAction == ImportProcess.Copy ? 0 : 1;
 			toggleMySQL.Checked = currentUser.UseDatabase;
 			// Server fields from an old profile are filled only when the database was enabled
 			// there. The port is never taken from it.
