@@ -124,7 +124,7 @@ namespace Tests
         public void ConnectionVersionAndUpdateScript()
         {
             Assert.True(DataProvider.CheckDBConnection());
-            Assert.Equal(210, DataProvider.GetDBVersion());
+            Assert.Equal(frmUpdateScreen.CurrentDBVersion, DataProvider.GetDBVersion());
             Assert.False(new frmUpdateScreen().NeedUpdate());
 
             Assert.True(DataProvider.RunUpdateScript("DELETE FROM tblDBVersion;INSERT INTO tblDBVersion ([Release]) VALUES ('2.0.0');".Replace("[Release]", Db.Profile.UseMySQL == 1 ? "`Release`" : "[Release]")));
@@ -136,7 +136,7 @@ namespace Tests
             update.Show();
             update.StartUpdate();
             Assert.True(Dialogs.WaitFor(() => closed));
-            Assert.Equal(210, DataProvider.GetDBVersion());
+            Assert.Equal(frmUpdateScreen.CurrentDBVersion, DataProvider.GetDBVersion());
 
             LittleHelper.UserDataInit(new cUserSettingsData { DMSPath = Path.Combine(Db.Folder, "missing") + "\\", UseMySQL = Db.Profile.UseMySQL, Server = Db.Profile.Server,
                 Database = Db.Profile.Database + "_missing", Username = Db.Profile.Username, Password = Db.Profile.Password });

@@ -55,7 +55,7 @@ namespace Tests
             LittleHelper.CurrentProfile = null;
             Settings.DMSPath = string.Empty;
             Settings.UseMySQL = 0;
-            Settings.ImportAction = 0;
+            Settings.ImportAction = (int)ImportProcess.Copy;
             GeneralSetup.UpdateLink = string.Empty;
             profileAssistentSettings.UseDatabase = false;
             profileAssistentSettings.MysqlServer = profileAssistentSettings.MysqlDatabase = string.Empty;
@@ -236,7 +236,7 @@ namespace Tests
             Assert.Same(mysql.CurrentSettings, LittleHelper.CurrentProfile);
             Assert.Equal(1, Settings.UseMySQL);
             Assert.True(DataProvider.CheckDBConnection());
-            Assert.Equal(210, DataProvider.GetDBVersion());
+            Assert.Equal(frmUpdateScreen.CurrentDBVersion, DataProvider.GetDBVersion());
             Assert.Contains("tblDocument", Tables());
 
             List<cUserSettingsData> saved = WebCommunication.UserSettingsGet().UserSettingsData;
