@@ -104,9 +104,7 @@ namespace sdmsV2 {
                 System.Version currentVersion = new Version(System.Windows.Forms.Application.ProductVersion);
                 System.Version newVersion = new Version(onlineVersion);
 
-                int Result = currentVersion.CompareTo(newVersion);
-
-                if (Result < 0) { return true; }
+                if (currentVersion.CompareTo(newVersion) < 0) { return true; }
 
                 return false;
             } catch (Exception ex) {
