@@ -46,10 +46,19 @@ namespace sdmsV2
         public static string ConnectionStringGet(cUserSettingsData p_Profile)
         {
             string password = string.IsNullOrEmpty(p_Profile.Password) ? string.Empty : cCrypto.DecryptStringAES(p_Profile.Password, "ENCRYPTION_KEY_PLACEHOLDER");
+            return ConnectionStringGet(p_Profile.Server, p_Profile.Port, p_Profile.Database, p_Profile.Username, password);
+        }
+
+        /// <summary>
+        /// A MySQL connection string; a null database connects to the server alone, an empty port
+        /// leaves the default.
+        /// </summary>
+        public static string ConnectionStringGet(string p_Server, string p_Port, string p_Database, string p_Username, string p_Password)
+        {
             // The builder quotes each value, so a ';' or '=' in a name or password stays part of it.
-            MySql.Data.MySqlClient.MySqlConnectionStringBuilder connectionString = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder { Server = p_Profile.Server, Database = p_Profile.Database, UserID = p_Profile.Username, Password = password };
-            if (!string.IsNullOrEmpty(p_Profile.Port))
-                connectionString["Port"] = p_Profile.Port;
+            MySql.Data.MySqlClient.MySqlConnectionStringBuilder connectionString = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder { Server = p_Server, Database = p_Database, UserID = p_Username, Password = p_Password };
+            if (!string.IsNullOrEmpty(p_Port))
+                connectionString["Port"] = p_Port;
             return connectionString.ConnectionString;
         }
 

@@ -253,11 +253,7 @@ namespace sdmsV2
 			{
 				// First try connects straight to the named database. If that succeeds, it exists
 				// and is reachable, so 0 is returned.
-				// The builder quotes each value, so a ';' or '=' in a name or password stays part of it.
-				MySqlConnectionStringBuilder builder = new MySqlConnectionStringBuilder { Server = dfIpAddress.Text, Database = dfDbName.Text, UserID = dfUsername.Text, Password = dfPassword.Text };
-				if(!string.IsNullOrEmpty(dfPort.Text))
-					builder["Port"] = dfPort.Text;
-				sConnectionString = builder.ConnectionString;
+				sConnectionString = LittleHelper.ConnectionStringGet(dfIpAddress.Text, dfPort.Text, dfDbName.Text, dfUsername.Text, dfPassword.Text);
 
 				using(MySqlConnection conn = new MySqlConnection(sConnectionString))
 				{
@@ -271,10 +267,7 @@ namespace sdmsV2
 				{
 					// The fallback connects without a database, so the server can be asked about
 					// the name and create it.
-					MySqlConnectionStringBuilder builder = new MySqlConnectionStringBuilder { Server = dfIpAddress.Text, UserID = dfUsername.Text, Password = dfPassword.Text };
-					if(!string.IsNullOrEmpty(dfPort.Text))
-						builder["Port"] = dfPort.Text;
-					sConnectionString = builder.ConnectionString;
+					sConnectionString = LittleHelper.ConnectionStringGet(dfIpAddress.Text, dfPort.Text, null, dfUsername.Text, dfPassword.Text);
 
 					using(MySqlConnection conn = new MySqlConnection(sConnectionString))
 					{
