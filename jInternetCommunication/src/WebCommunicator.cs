@@ -32,33 +32,26 @@ namespace jInternetCommunication
         /// <summary>
         /// Sends a post request to a specific url along with the given post values
         /// </summary>
+        /// <remarks>A failed request, or an answer that is no encrypted text, throws.</remarks>
         /// <param name="p_WebUrl">The url to send the request to</param>
         /// <param name="p_postData">The post values</param>
         /// <returns>The string response</returns>
         public static string SendPostWebRequest(string p_WebUrl, NameValueCollection p_postData)
         {
-            try
-            {
-                //Encrypt the post values
-                NameValueCollection newValues = new NameValueCollection();
-                foreach (var k in p_postData.AllKeys)
-                    newValues.Add(k, EncryptString(p_postData[k]));
+            //Encrypt the post values
+            NameValueCollection newValues = new NameValueCollection();
+            foreach (var k in p_postData.AllKeys)
+                newValues.Add(k, EncryptString(p_postData[k]));
 
-                string response = string.Empty;
-                using (WebClient client = new WebClient())
-                {
-                    byte[] responseBytes = client.UploadValues(p_WebUrl, newValues);
-                    response = Encoding.Default.GetString(responseBytes);
-                }
-
-                //Decrypt the response
-                return DecryptString(response);
-            }
-            catch (Exception)
+            string response = string.Empty;
+            using (WebClient client = new WebClient())
             {
-                // A failed request is no response: the caller gets the error itself.
-                throw;
+                byte[] responseBytes = client.UploadValues(p_WebUrl, newValues);
+                response = Encoding.Default.GetString(responseBytes);
             }
+
+            //Decrypt the response
+            return DecryptString(response);
         }
 
         /// <summary>
@@ -94,38 +87,30 @@ namespace jInternetCommunication
         /// <returns>The "decrypted" string</returns>
         private static string DecryptString(string p_toDecrypt)
         {
-            try
-            {
-                RijndaelManaged rDel = new RijndaelManaged();
-                rDel.Padding = PaddingMode.Zeros;
-                rDel.Mode = CipherMode.CBC;
-                rDel.KeySize = 256;
-                rDel.BlockSize = 256;
+            RijndaelManaged rDel = new RijndaelManaged();
+            rDel.Padding = PaddingMode.Zeros;
+            rDel.Mode = CipherMode.CBC;
+            rDel.KeySize = 256;
+            rDel.BlockSize = 256;
 
-                byte[] key = System.Text.Encoding.ASCII.GetBytes(sKy);
-                byte[] iv = System.Text.Encoding.ASCII.GetBytes(sIV);
+            byte[] key = System.Text.Encoding.ASCII.GetBytes(sKy);
+            byte[] iv = System.Text.Encoding.ASCII.GetBytes(sIV);
 
-                ICryptoTransform cTransform = rDel.CreateDecryptor(key, iv);
+            ICryptoTransform cTransform = rDel.CreateDecryptor(key, iv);
 
-                //Decode the string from base64 string to byte array
-                byte[] toDecryptByteArray = Convert.FromBase64String(p_toDecrypt);
-                byte[] resultArray = new byte[toDecryptByteArray.Length];
+            //Decode the string from base64 string to byte array
+            byte[] toDecryptByteArray = Convert.FromBase64String(p_toDecrypt);
+            byte[] resultArray = new byte[toDecryptByteArray.Length];
 
-                // Decrypt the Text
-                MemoryStream msDecrypt = new MemoryStream(toDecryptByteArray);
-                CryptoStream csDecrypt = new CryptoStream(msDecrypt, cTransform, CryptoStreamMode.Read);
-                int length = 0, read;
-                while ((read = csDecrypt.Read(resultArray, length, resultArray.Length - length)) > 0)
-                    length += read;
+            // Decrypt the Text
+            MemoryStream msDecrypt = new MemoryStream(toDecryptByteArray);
+            CryptoStream csDecrypt = new CryptoStream(msDecrypt, cTransform, CryptoStreamMode.Read);
+            int length = 0, read;
+            while ((read = csDecrypt.Read(resultArray, length, resultArray.Length - length)) > 0)
+                length += read;
 
-                // Return the decrypted data as a string, without the zeros that pad its last block.
-                return System.Text.Encoding.Default.GetString(resultArray, 0, length).TrimEnd('\0');
-            }
-            catch (Exception)
-            {
-                // Text that is no encrypted answer is no content: the caller gets the error itself.
-                throw;
-            }
+            // Return the decrypted data as a string, without the zeros that pad its last block.
+            return System.Text.Encoding.Default.GetString(resultArray, 0, length).TrimEnd('\0');
         }
 
         /// <summary>

@@ -22,86 +22,78 @@ namespace jOCR
     {
         public string GetTextByDocument(string p_imagePath)
         {
-            try
+            List<string> imageList = new List<string>();
+
+            if (string.IsNullOrEmpty(p_imagePath))
+                return "Dateipfad darf nicht leer sein!";
+
+            if (!File.Exists(p_imagePath))
+                return "Die angegebene Datei existiert nicht!";
+
+
+            string extension = Path.GetExtension(p_imagePath);
+
+            bool isPdf = false;
+
+            string resultText = string.Empty;
+
+            if (extension.ToUpper() == ".PDF")
             {
-                List<string> imageList = new List<string>();
-
-                if (string.IsNullOrEmpty(p_imagePath))
-                    return "Dateipfad darf nicht leer sein!";
-
-                if (!File.Exists(p_imagePath))
-                    return "Die angegebene Datei existiert nicht!";
-
-
-                string extension = Path.GetExtension(p_imagePath);
-
-                bool isPdf = false;
-
-                string resultText = string.Empty;
-
-                if (extension.ToUpper() == ".PDF")
-                {
-                    resultText = ExtractTextFromPDF(p_imagePath);
-                    if (string.IsNullOrEmpty(resultText))
-                    {
-                        imageList = ConvertPDFToImage(p_imagePath);
-                        isPdf = true;
-                    }
-
-                }
-                else imageList.Add(p_imagePath);
-
-
-                // ConvertPDFToImage returns null only when rendering threw, whereas an empty list
-                // leads to an empty result without OCR.
-                if (imageList == null)
-                    return "Konvertierung von PDF in Image-Datei war nicht erfolgreich!";
-
-
-                // An empty result here means either a non-PDF input or a PDF with no extractable
-                // text, and both are sent to OCR.
+                resultText = ExtractTextFromPDF(p_imagePath);
                 if (string.IsNullOrEmpty(resultText))
                 {
-                    try
-                    {
-                        // The "deu" language data is loaded from a tessdata folder relative to the
-                        // working directory, and one engine is reused for all pages.
-                        using (TesseractEngine tesseractEngine = new TesseractEngine("./tessdata", "deu", EngineMode.Default))
-                        {
+                    imageList = ConvertPDFToImage(p_imagePath);
+                    isPdf = true;
+                }
 
-                            foreach (string imageFile in imageList)
+            }
+            else imageList.Add(p_imagePath);
+
+
+            // ConvertPDFToImage returns null only when rendering threw, whereas an empty list
+            // leads to an empty result without OCR.
+            if (imageList == null)
+                return "Konvertierung von PDF in Image-Datei war nicht erfolgreich!";
+
+
+            // An empty result here means either a non-PDF input or a PDF with no extractable
+            // text, and both are sent to OCR.
+            if (string.IsNullOrEmpty(resultText))
+            {
+                try
+                {
+                    // The "deu" language data is loaded from a tessdata folder relative to the
+                    // working directory, and one engine is reused for all pages.
+                    using (TesseractEngine tesseractEngine = new TesseractEngine("./tessdata", "deu", EngineMode.Default))
+                    {
+
+                        foreach (string imageFile in imageList)
+                        {
+                            using (Pix img = Pix.LoadFromFile(imageFile))
                             {
-                                using (Pix img = Pix.LoadFromFile(imageFile))
-                                {
-                                    using (Page page = tesseractEngine.Process(img))
-                                        resultText += page.GetText();
-                                }
-
+                                using (Page page = tesseractEngine.Process(img))
+                                    resultText += page.GetText();
                             }
+
                         }
                     }
-                    finally
+                }
+                finally
+                {
+                    // Only images this method rendered from a PDF are deleted, also when the
+                    // recognition failed; a caller's own image file is never removed.
+                    if (isPdf)
                     {
-                        // Only images this method rendered from a PDF are deleted, also when the
-                        // recognition failed; a caller's own image file is never removed.
-                        if (isPdf)
-                        {
-                            foreach (var file in imageList)
-                                File.Delete(file);
-                        }
+                        foreach (var file in imageList)
+                            File.Delete(file);
                     }
-
-
                 }
 
 
-                return resultText;
             }
-            catch (Exception)
-            {
-                // A failed recognition is no text: the caller gets the error itself.
-                throw;
-            }
+
+
+            return resultText;
 
 
         }

@@ -446,47 +446,42 @@ namespace sdmsV2
                 cmd.ExecuteNonQuery();
             }
         }
+        /// <summary>
+        /// Errors are passed on: the row already names the archived file, so a file that could not
+        /// be placed there must not pass unnoticed.
+        /// </summary>
         private void SaveFileLocal(string p_documentPath)
         {
-            try
+            string sourcePath = p_documentPath;
+            string destinationPath = FileDirectoryGet(true);
+            ImportProcess process = ImportProcess.Move;
+            // The last snapshot from UpdateProcess or AddressChangeCheck differs, so the file
+            // must move to its new folder or name rather than be copied. The snapshot is then
+            // reset. A document with no snapshot (address 0 and an empty title recorded) is
+            // handled by the configured import action.
+            if ((_oldAddressIdent != 0 || !string.IsNullOrEmpty(_oldTitle)) && (_addressIdent != _oldAddressIdent || _oldTitle != Title))
             {
-                string sourcePath = p_documentPath;
-                string destinationPath = FileDirectoryGet(true);
-                ImportProcess process = ImportProcess.Move;
-                // The last snapshot from UpdateProcess or AddressChangeCheck differs, so the file
-                // must move to its new folder or name rather than be copied. The snapshot is then
-                // reset. A document with no snapshot (address 0 and an empty title recorded) is
-                // handled by the configured import action.
-                if ((_oldAddressIdent != 0 || !string.IsNullOrEmpty(_oldTitle)) && (_addressIdent != _oldAddressIdent || _oldTitle != Title))
-                {
-                    process = ImportProcess.Move;
-                    _oldAddressIdent = 0;
-                    _oldTitle = string.Empty;
-                }
-                else
-                {
-                    process = (ImportProcess)Properties.Settings.Default.ImportAction;
-                }
-
-                if (!Directory.Exists(destinationPath))
-                    Directory.CreateDirectory(destinationPath);
-
-                destinationPath = destinationPath + LittleHelper.FileNameGet(Ident, Title, FileExtension);
-                // The comparison is an ordinal string comparison. When the file is already at its
-                // target path, nothing is moved or copied.
-                if (destinationPath != sourcePath)
-                {
-                    if (process == ImportProcess.Move)
-                        File.Move(sourcePath, destinationPath);
-                    else
-                        File.Copy(sourcePath, destinationPath);
-                }
+                process = ImportProcess.Move;
+                _oldAddressIdent = 0;
+                _oldTitle = string.Empty;
             }
-            catch (Exception)
+            else
             {
-                // The row already names the archived file, so a file that could not be placed
-                // there must not pass unnoticed.
-                throw;
+                process = (ImportProcess)Properties.Settings.Default.ImportAction;
+            }
+
+            if (!Directory.Exists(destinationPath))
+                Directory.CreateDirectory(destinationPath);
+
+            destinationPath = destinationPath + LittleHelper.FileNameGet(Ident, Title, FileExtension);
+            // The comparison is an ordinal string comparison. When the file is already at its
+            // target path, nothing is moved or copied.
+            if (destinationPath != sourcePath)
+            {
+                if (process == ImportProcess.Move)
+                    File.Move(sourcePath, destinationPath);
+                else
+                    File.Copy(sourcePath, destinationPath);
             }
         }
 
